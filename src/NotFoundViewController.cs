@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Dalnolor
+{
+    /// <summary>
+    /// Holds no behaviour.
+    /// </summary>
+    public class NotFoundViewController : MonoBehaviour
+    {
+
+    }
+}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Siccity.GLTFUtility;
 using SimpleJSON;           // For Parsing JSON
 
 namespace Dalnolor

@@ -132,7 +132,7 @@ namespace Dalnolor
 				nameOfCustomize.text = "none";
 				if (stairMaterialList[currentIndex].DefaultComponents.StairType.HasDefaultTypeTurnanta)
 				{
-					if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurn.Left)
+					if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
 					{
 						nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeTurnanta.StairTypeTurnantaLeft.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
 					}
@@ -146,7 +146,7 @@ namespace Dalnolor
 					nameOfCustomize.text = CustomizeStairController.Instance.SetUpNoneText();
 					if (stairMaterialList[currentIndex].DefaultComponents.StairType.HasDefaultTypeUShape)
 					{
-						if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurn.Left)
+						if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
 						{
 							nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeUShape.StairTypeTurnantaLeft.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
 						}

@@ -11,10 +11,10 @@ namespace Dalnolor
     /// </summary>
     public class PDFFooter : PdfPageEventHelper
     {
-        private iTextSharp.text.Font fontFooterPdfDalnolor = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.WHITE);
-        private iTextSharp.text.Font stairNameHeader = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 16, iTextSharp.text.Font.BOLD, new iTextSharp.text.BaseColor(10, 29, 56));
+        private iTextSharp.text.Font fontFooterPdfDalnolor = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, new iTextSharp.text.BaseColor(255, 255, 255));
+        private iTextSharp.text.Font stairNameHeader = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 16, iTextSharp.text.Font.BOLD, new iTextSharp.text.BaseColor(10, 29, 56));
 
-        private iTextSharp.text.Font seletcion = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 14, iTextSharp.text.Font.NORMAL, new iTextSharp.text.BaseColor(10, 29, 56));
+        private iTextSharp.text.Font seletcion = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 14, iTextSharp.text.Font.NORMAL, new iTextSharp.text.BaseColor(10, 29, 56));
 
         /// <summary>
         /// Runs once, when the document is opened, so the header is written only onto the first

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using SimpleJSON;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using System;
@@ -494,14 +495,14 @@ namespace Dalnolor
             onlyKeysForDetailsStairAtributes = DescriptionContainerStairController.Instance.keysForDetails;
 
             //PDF
-            iTextSharp.text.Font fontBold10Arial = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD);
-            iTextSharp.text.Font fontNormal10Arial = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
-            iTextSharp.text.Font fontNormal10ArialNonBackground = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
-            iTextSharp.text.Font fontBold10ArialBlack = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD);
-            iTextSharp.text.Font fontBoldSmallArial = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 6, iTextSharp.text.Font.NORMAL);
-            iTextSharp.text.Font fontBold9Arial = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 9, iTextSharp.text.Font.BOLD);
-            iTextSharp.text.Font fontBold10ArialDate = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 12, iTextSharp.text.Font.BOLD, new BaseColor(147, 149, 152));
-            iTextSharp.text.Font fontBold10ArialBlackTitleDate = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD);
+            iTextSharp.text.Font fontBold10Arial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD);
+            iTextSharp.text.Font fontNormal10Arial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
+            iTextSharp.text.Font fontNormal10ArialNonBackground = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
+            iTextSharp.text.Font fontBold10ArialBlack = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD);
+            iTextSharp.text.Font fontBoldSmallArial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 6, iTextSharp.text.Font.NORMAL);
+            iTextSharp.text.Font fontBold9Arial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 9, iTextSharp.text.Font.BOLD);
+            iTextSharp.text.Font fontBold10ArialDate = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.BOLD, new BaseColor(147, 149, 152));
+            iTextSharp.text.Font fontBold10ArialBlackTitleDate = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD);
             iTextSharp.text.Document doc = new iTextSharp.text.Document();
 
             string stairImageUrlPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);

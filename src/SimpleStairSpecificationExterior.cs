@@ -99,7 +99,7 @@ namespace Dalnolor
             {
                 // The second numeric argument is a literal 0, while the turning screen passes the
                 // length twice in that position.
-                FilterHandler.Instance.FilterStairsExteriorSimple(StairType.SIMPLE, double.Parse(lenght.text), 0, double.Parse(heigthFloorCeiling.text), double.Parse(lenghtCavity.text), double.Parse(widthCavity.text));
+                FilterHandler.Instance.FilterStairsExteriorSimple(Enums.StairType.SIMPLE, double.Parse(lenght.text), 0, double.Parse(heigthFloorCeiling.text), double.Parse(lenghtCavity.text), double.Parse(widthCavity.text));
                 if (FilterHandler.Instance.filteredStairs.Count > 0)
                 {
                     // isReadyToGo is set before MoveToRight, so the move sees the new value.

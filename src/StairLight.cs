@@ -1,4 +1,3 @@
-using Siccity.GLTFUtility;
 
 using UnityEngine;
 using UnityEngine.EventSystems;

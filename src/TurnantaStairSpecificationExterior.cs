@@ -137,7 +137,7 @@ namespace Dalnolor
             {
                 // The length is parsed and passed twice, filling both length positions of the
                 // filter. Where the simple screen passes 0, this screen passes the length.
-                FilterHandler.Instance.FilterStairsExteriorTurnanta(StairType.TURNANTA, double.Parse(lenght.text), double.Parse(lenght.text), double.Parse(heigthFloorCeiling.text), double.Parse(lenghtCavity.text), double.Parse(widthCavity.text));
+                FilterHandler.Instance.FilterStairsExteriorTurnanta(Enums.StairType.TURNANTA, double.Parse(lenght.text), double.Parse(lenght.text), double.Parse(heigthFloorCeiling.text), double.Parse(lenghtCavity.text), double.Parse(widthCavity.text));
                 if (FilterHandler.Instance.filteredStairs.Count > 0)
                 {
                     // isReadyToGo is set before MoveToRight, which then receives the ready state.

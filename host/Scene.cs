@@ -1,0 +1,263 @@
+// The example's scene: what the engine's scene would hold for the configurator's scripts. One root
+// object per controller, named after its class; every serialized reference filled with a child named
+// after its field that holds the component of the field's type; prefab fields holding inactive objects;
+// arrays and lists sized as the code indexes them. A generic filler does most of it; the tables below
+// list what it can't guess.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Dalnolor;
+using DalnolorEvent;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scene
+{
+    /// <summary>The controllers at the root of the scene, in the scene's order.</summary>
+    static readonly Type[] Roots =
+    {
+        typeof(GUIManagerViewController), typeof(LanguageManager), typeof(LocationScript), typeof(FilterHandler),
+        typeof(NotificationCenter), typeof(TitlePanelController), typeof(TitleSceneViewController), typeof(SceneManager),
+        typeof(FreeLookCam), typeof(GameManagerController), typeof(DescriptionContainerStairController),
+        typeof(WelcomeViewController), typeof(InsideOutside_ViewController), typeof(FamilyModelsViewController),
+        typeof(SpecificationExteriorStair_ViewController), typeof(SpecificationsViewController),
+        typeof(StairsModels_ViewController), typeof(StairsDetails_ViewController), typeof(PriceView_Controller),
+        typeof(ERViewController),
+    };
+
+    /// <summary>Components that sit beside a controller on its own object.</summary>
+    static readonly Dictionary<Type, Type[]> Beside = new Dictionary<Type, Type[]>
+    {
+        { typeof(TitlePanelController), new[] { typeof(BoxCollider2D) } },
+        { typeof(TitleSceneViewController), new[] { typeof(GridLayoutGroup) } },
+        { typeof(GUIManagerViewController), new[] { typeof(GoogleAnalyticsV4) } },
+        { typeof(ClasicController), new[] { typeof(HorizontalLayoutGroup) } },
+        { typeof(ModernController), new[] { typeof(HorizontalLayoutGroup) } },
+    };
+
+    /// <summary>GameObject fields whose object carries a component of the project.</summary>
+    static readonly Dictionary<string, Type[]> Carries = new Dictionary<string, Type[]>
+    {
+        { "TitleSceneViewController.*", new[] { typeof(Text), typeof(LayoutElement) } },
+        { "SpecificationsViewController.modernPanel", new[] { typeof(ModernController) } },
+        { "SpecificationsViewController.classicPanel", new[] { typeof(ClasicController) } },
+        { "SpecificationsViewController.spaceSaverPanel", new[] { typeof(SpaceSaverController) } },
+        { "SpecificationsViewController.spiralPanel", new[] { typeof(SpiralStairController) } },
+        { "SpecificationsViewController.loftLaddersPanel", new[] { typeof(LoftLaddersController) } },
+        { "ModernController.simple", new[] { typeof(ModernSimple_Controller) } },
+        { "ModernController.turnanta", new[] { typeof(ModernTurnanta_Controller) } },
+        { "ModernController.uShape", new[] { typeof(ModernUShape_Controller) } },
+        { "ClasicController.simple", new[] { typeof(ClasicSimple_Controller) } },
+        { "ClasicController.turnanta", new[] { typeof(ClasicTurnanta_Controller) } },
+        { "SpaceSaverController.spaceSaverSimpla", new[] { typeof(SpaceSaverSimple_Controller) } },
+        { "SpaceSaverController.spaceSaverTurnanta", new[] { typeof(SpaceSaverTurnanta_Controller) } },
+        { "SpecificationExteriorStair_ViewController.simple", new[] { typeof(SimpleStairSpecificationExterior) } },
+        { "SpecificationExteriorStair_ViewController.turnanta", new[] { typeof(TurnantaStairSpecificationExterior) } },
+        { "SpecificationExteriorStair_ViewController.spiral", new[] { typeof(SpiralStairSpecificationExterior) } },
+    };
+
+    /// <summary>Fields that hold a prefab: an inactive object, never in the scene, with these components.</summary>
+    static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
+    {
+    };
+
+    /// <summary>Names of the objects of a list or array field, where the code reads the names.</summary>
+    static readonly Dictionary<string, string[]> Names = new Dictionary<string, string[]>
+    {
+        { "WelcomeViewController.languageButtons", new[] { "ROButton", "ENButton", "FRButton", "DEButton", "ESButton", "NLButton" } },
+    };
+
+    /// <summary>How many elements an array or list gets where the code indexes past the default.</summary>
+    static readonly Dictionary<string, int> Sizes = new Dictionary<string, int>
+    {
+    };
+
+    const int DefaultSize = 6;
+
+    static Dictionary<Type, Component> roots;
+
+    /// <summary>Builds the scene and wakes it, as the engine loads a scene.</summary>
+    public static void Build()
+    {
+        Engine.Reset();
+        Engine.Loading = true;
+        roots = new Dictionary<Type, Component>();
+        foreach (Type type in Roots)
+        {
+            var go = new GameObject(type.Name);
+            go.AddComponent<RectTransform>();
+            roots[type] = go.AddComponent(type);
+        }
+        foreach (Component root in roots.Values.ToList()) Decorate(root.gameObject, root);
+        Engine.Loading = false;
+        Engine.Load();
+    }
+
+    static void Decorate(GameObject go, Component component)
+    {
+        if (Beside.TryGetValue(component.GetType(), out Type[] extra))
+        {
+            foreach (Type t in extra) go.AddComponent(t);
+        }
+        if (component is MonoBehaviour && component.GetType().Assembly == typeof(Stair).Assembly) Fill(component);
+        if (component is Button && go.GetComponent<Image>() == null)
+        {
+            go.AddComponent<Image>();
+            Child(go, "Text").AddComponent<Text>();
+        }
+        if (component is InputField input)
+        {
+            input.placeholder = Child(go, "Placeholder").AddComponent<Text>();
+            input.textComponent = Child(go, "Text").AddComponent<Text>();
+        }
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<RectTransform>();
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    static IEnumerable<FieldInfo> SerializedFields(Type type)
+    {
+        var chain = new List<Type>();
+        for (Type t = type; t != null && t.Assembly == typeof(Stair).Assembly; t = t.BaseType) chain.Insert(0, t);
+        foreach (Type t in chain)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) yield return f;
+            }
+        }
+    }
+
+    static void Fill(Component owner)
+    {
+        foreach (FieldInfo f in SerializedFields(owner.GetType()))
+        {
+            string key = owner.GetType().Name + "." + f.Name;
+            Type ft = f.FieldType;
+            object current = f.GetValue(owner);
+            if (current is UnityEngine.Object o && o != null) continue;
+            if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
+            {
+                Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                if (!typeof(UnityEngine.Object).IsAssignableFrom(et)) continue;
+                string[] names = Names.TryGetValue(key, out string[] n) ? n : null;
+                int size = names != null ? names.Length : Sizes.TryGetValue(key, out int s) ? s : DefaultSize;
+                var items = new List<object>();
+                for (int i = 0; i < size; i++) items.Add(Make(owner, key, et, names != null ? names[i] : f.Name + i));
+                if (names != null && et == typeof(Button))
+                {
+                    for (int i = 0; i < size; i++) ((Button)items[i]).GetComponentInChildren<Text>().text = names[i].Replace("Button", string.Empty);
+                }
+                if (ft.IsArray)
+                {
+                    Array arr = Array.CreateInstance(et, size);
+                    for (int i = 0; i < size; i++) arr.SetValue(items[i], i);
+                    f.SetValue(owner, arr);
+                }
+                else
+                {
+                    var list = (IList)Activator.CreateInstance(ft);
+                    foreach (object item in items) list.Add(item);
+                    f.SetValue(owner, list);
+                }
+            }
+            else if (typeof(UnityEngine.Object).IsAssignableFrom(ft))
+            {
+                object made = Make(owner, key, ft, f.Name);
+                if (made != null) f.SetValue(owner, made);
+            }
+        }
+    }
+
+    static object Make(Component owner, string key, Type type, string name)
+    {
+        if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        if (type == typeof(Material)) return new Material(name);
+        if (roots.TryGetValue(type, out Component root)) return root;
+        if (type != typeof(GameObject) && type != typeof(Transform) && type != typeof(RectTransform) && !typeof(Component).IsAssignableFrom(type)) return null;
+        GameObject go;
+        if (Prefabs.TryGetValue(key, out Type[] prefabTypes))
+        {
+            go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            Engine.MakeAsset(go);
+            foreach (Type t in prefabTypes) Decorate(go, go.AddComponent(t));
+        }
+        else
+        {
+            go = Child(owner.gameObject, name);
+            Type[] carried;
+            if (Carries.TryGetValue(key, out carried) || Carries.TryGetValue(owner.GetType().Name + ".*", out carried))
+            {
+                foreach (Type t in carried) Decorate(go, go.AddComponent(t));
+            }
+        }
+        if (type == typeof(GameObject)) return go;
+        if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
+        Component c = go.GetComponent(type);
+        if (c == null)
+        {
+            c = go.AddComponent(type);
+            Decorate(go, c);
+        }
+        return c;
+    }
+
+    /// <summary>The object at PATH: names from a root down, joined by '/'; Name[i] is the i-th of that name.</summary>
+    public static GameObject Find(string path)
+    {
+        IEnumerable<GameObject> level = Engine.SceneRoots();
+        GameObject found = null;
+        foreach (string part in path.Split('/'))
+        {
+            string name = part;
+            int index = 0;
+            int open = part.LastIndexOf('[');
+            if (open > 0 && part.EndsWith("]"))
+            {
+                name = part.Substring(0, open);
+                index = int.Parse(part.Substring(open + 1, part.Length - open - 2));
+            }
+            found = level.Where(g => g.name == name).ElementAtOrDefault(index);
+            if (found == null) return null;
+            level = found.transform.Cast<Transform>().Select(t => t.gameObject);
+        }
+        return found;
+    }
+
+    /// <summary>The path of an object, as Find reads it.</summary>
+    public static string PathOf(GameObject go)
+    {
+        var parts = new List<string>();
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            IEnumerable<GameObject> siblings = t.parent == null ? Engine.SceneRoots() : t.parent.Cast<Transform>().Select(c => c.gameObject);
+            List<GameObject> same = siblings.Where(g => g.name == t.name).ToList();
+            int index = same.IndexOf(t.gameObject);
+            parts.Insert(0, same.Count > 1 ? t.name + "[" + index + "]" : t.name);
+        }
+        return string.Join("/", parts);
+    }
+
+    /// <summary>The path and text of every active Text and InputField, in hierarchy order.</summary>
+    public static List<string> Show()
+    {
+        var lines = new List<string>();
+        foreach (GameObject root in Engine.SceneRoots())
+        {
+            foreach (Component c in root.GetComponentsInChildren<Component>())
+            {
+                if (c is Text text && c.GetComponentInParent<InputField>() == null) lines.Add(PathOf(c.gameObject) + ": " + text.text);
+                else if (c is InputField input) lines.Add(PathOf(c.gameObject) + ": [" + input.text + "]");
+            }
+        }
+        return lines;
+    }
+}

@@ -1,0 +1,136 @@
+// Runs the program as the example joins it: the example's scene, its frames and its commands, with
+// what the program prints captured. Tests run one at a time, since the engine stand-in is one scene.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class App
+{
+    /// <summary>Builds the scene and runs the first frame; the server is used only when online.</summary>
+    public static string Start(bool online = false)
+    {
+        Environment.SetEnvironmentVariable("STAIRS_SERVER", online ? Server.Url : null);
+        Dalnolor.GUIManagerViewController.isShowPrices = false;
+        return Capture(() =>
+        {
+            Scene.Build();
+            Engine.Frame();
+        });
+    }
+
+    /// <summary>Runs the commands as the example does, a frame after each; returns what was printed.</summary>
+    public static string Do(params string[] commands)
+    {
+        return Capture(() =>
+        {
+            foreach (string command in commands)
+            {
+                Program.Run(command);
+                Engine.Frame();
+            }
+        });
+    }
+
+    static string Capture(Action action)
+    {
+        TextWriter previous = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(previous);
+        }
+        return writer.ToString();
+    }
+
+    public static GameObject Object(string path)
+    {
+        return Scene.Find(path);
+    }
+
+    public static string Text(string path)
+    {
+        return Scene.Find(path).GetComponent<Text>().text;
+    }
+
+    public static bool Active(string path)
+    {
+        GameObject go = Scene.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    /// <summary>The texts of one language and view in the language file, read apart from the program.</summary>
+    public static string LanguageText(string language, string view, string key)
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "JSON", "Languages.json");
+        using (var json = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
+        {
+            return json.RootElement.GetProperty(language).GetProperty(view).GetProperty(key).GetString();
+        }
+    }
+}
+
+/// <summary>The server replacement from stubs/Server, started once on a free port for the tests that need it.</summary>
+public static class Server
+{
+    static Process process;
+    static string url;
+
+    public static string Store { get; private set; }
+
+    public static string Url
+    {
+        get
+        {
+            if (url == null) Launch();
+            return url;
+        }
+    }
+
+    static void Launch()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        string dir = AppContext.BaseDirectory;
+        string root = dir;
+        while (!File.Exists(Path.Combine(root, "Stairs.sln"))) root = Path.GetDirectoryName(root);
+        string configuration = dir.Contains(Path.DirectorySeparatorChar + "Release" + Path.DirectorySeparatorChar) ? "Release" : "Debug";
+        string dll = Path.Combine(root, "stubs", "Server", "bin", configuration, "net10.0", "Server.dll");
+        Store = Path.Combine(Path.GetTempPath(), "stairs-store-" + port);
+        var start = new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
+        start.Environment["STAIRS_SERVER_STORE"] = Store;
+        process = Process.Start(start);
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { process.Kill(); } catch (InvalidOperationException) { } };
+        url = "http://127.0.0.1:" + port;
+        using (var client = new HttpClient())
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    client.GetStringAsync(url + "/json").GetAwaiter().GetResult();
+                    return;
+                }
+                catch (HttpRequestException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+        throw new InvalidOperationException("the server did not start");
+    }
+}

@@ -55,7 +55,8 @@ public static class Program
         }
         catch (Exception e)
         {
-            Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e).Message);
+            Exception error = e is TargetInvocationException ? e.InnerException : e;
+            Console.WriteLine("! " + (Environment.GetEnvironmentVariable("HOST_TRACE") != null ? error.ToString() : error.Message));
         }
     }
 

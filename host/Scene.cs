@@ -61,18 +61,41 @@ public static class Scene
     /// <summary>Fields that hold a prefab: an inactive object, never in the scene, with these components.</summary>
     static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
     {
+        { "NotificationCenter.notifyPrefab", new[] { typeof(NotifyController) } },
+        { "InsideOutside_ViewController.selectionPanelPrefab", new[] { typeof(SelectionController), typeof(Button) } },
+        { "FamilyModelsViewController.imageContainerPrefab", new[] { typeof(ImageContainerController) } },
+        { "StairsModels_ViewController.imageContainerPrefab", new[] { typeof(ImageContainerStairsModels) } },
     };
 
     /// <summary>Names of the objects of a list or array field, where the code reads the names.</summary>
     static readonly Dictionary<string, string[]> Names = new Dictionary<string, string[]>
     {
         { "WelcomeViewController.languageButtons", new[] { "ROButton", "ENButton", "FRButton", "DEButton", "ESButton", "NLButton" } },
+        { "ClasicController.StairTypesButtons", new[] { "withRailingButton", "withoutRailingButton" } },
     };
 
     /// <summary>How many elements an array or list gets where the code indexes past the default.</summary>
     static readonly Dictionary<string, int> Sizes = new Dictionary<string, int>
     {
+        { "InsideOutside_ViewController.ImagePanelInsideOutside", 2 },
+        { "FamilyModelsViewController.tempImg", 5 },
     };
+
+    /// <summary>What the scene sets beyond the references: ids and the children the code reads by index.</summary>
+    static void Finish()
+    {
+        var classic = Scene.Find("SpecificationsViewController/classicPanel").GetComponent<ClasicController>();
+        for (int i = 0; i < classic.StairTypesButtons.Length; i++)
+        {
+            // Button 0 is the stair with railing, which is type 1.
+            classic.StairTypesButtons[i].gameObject.AddComponent<ClassicStairType>().panelIdClicked = 1 - i;
+        }
+        // The family view's notice panel stays shown when that view is hidden; its child 1 holds the picture.
+        var family = (FamilyModelsViewController)roots[typeof(FamilyModelsViewController)];
+        family.notifyModalPanel.transform.SetParent(null, false);
+        Child(family.notifyModalPanel, "title").AddComponent<Text>();
+        Child(family.notifyModalPanel, "picture").AddComponent<Image>();
+    }
 
     const int DefaultSize = 6;
 
@@ -91,6 +114,7 @@ public static class Scene
             roots[type] = go.AddComponent(type);
         }
         foreach (Component root in roots.Values.ToList()) Decorate(root.gameObject, root);
+        Finish();
         Engine.Loading = false;
         Engine.Load();
     }
@@ -178,7 +202,12 @@ public static class Scene
 
     static object Make(Component owner, string key, Type type, string name)
     {
-        if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        if (type == typeof(Sprite))
+        {
+            Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+            sprite.name = name;
+            return sprite;
+        }
         if (type == typeof(Material)) return new Material(name);
         if (roots.TryGetValue(type, out Component root)) return root;
         if (type != typeof(GameObject) && type != typeof(Transform) && type != typeof(RectTransform) && !typeof(Component).IsAssignableFrom(type)) return null;

@@ -102,8 +102,8 @@ namespace Dalnolor
                     languageDictionary.Add("SPIRAL", (string)jSON["SPIRAL"]);
                     languageDictionary.Add("LOFTLADDERS", (string)jSON["LOFTLADDERS"]);
                     languageDictionary.Add("SPACESAVER", (string)jSON["SPACESAVER"]);
-                    languageDictionary.Add("descriptionMODERNE", (string)jSON["descriptionMODERNE"]);
-                    languageDictionary.Add("descriptionCLASIC", (string)jSON["descriptionCLASIC"]);
+                    languageDictionary.Add("descriptionMODERN", (string)jSON["descriptionMODERNE"]);
+                    languageDictionary.Add("descriptionCLASSIC", (string)jSON["descriptionCLASIC"]);
                     languageDictionary.Add("descriptionSPIRAL", (string)jSON["descriptionSPIRAL"]);
                     languageDictionary.Add("descriptionLOFTLADDERS", (string)jSON["descriptionLOFTLADDERS"]);
                     languageDictionary.Add("descriptionSPACESAVER", (string)jSON["descriptionSPACESAVER"]);

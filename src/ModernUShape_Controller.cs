@@ -239,12 +239,12 @@ namespace Dalnolor
             LanguageManager.Instance.LoadLanguage();
             string result;
 
-            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue("lengthLeft", out result))
+            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue("lenghtLeft", out result))
             {
                 lengthLeft.placeholder.gameObject.GetComponent<Text>().text = result;
             }
 
-            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue("lengthRight", out result))
+            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue("lenghtRight", out result))
             {
                 lengthRight.placeholder.gameObject.GetComponent<Text>().text = result;
             }

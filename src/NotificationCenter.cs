@@ -3,12 +3,17 @@ using UnityEngine;
 namespace Dalnolor
 {
     /// <summary>
-    /// Shows the notices of the views in the current language.
+    /// Shows the notices of the views, each a notice made from notifyPrefab under this object, with
+    /// the texts of the view that the caller set in LanguageManager.CurrentView.
     /// </summary>
     public class NotificationCenter : MonoBehaviour
     {
         private static NotificationCenter notificationCenter;
 
+        /// <summary>
+        /// Kept from Awake, since the family view hides this object and FindObjectOfType skips
+        /// hidden objects.
+        /// </summary>
         public static NotificationCenter Instance
         {
             get
@@ -21,26 +26,52 @@ namespace Dalnolor
             }
         }
 
-        public GameObject NotifyObject;
+        public GameObject notifyPrefab;
+
+        /// <summary>
+        /// The last notice made.
+        /// </summary>
+        public GameObject NotifyObject { get; private set; }
 
         public string contentText;
         public string dismissBtnText;
         public string openBtnText;
 
+        private void Awake()
+        {
+            notificationCenter = this;
+        }
+
+        /// <summary>
+        /// Nothing selected on the current view.
+        /// </summary>
         public void AlertChangeLanguageNotificationUser()
         {
+            ShowNotice("warnTitle", "warnMessage", "warnTextButtonNotify");
         }
 
+        /// <summary>
+        /// No stair fits the measures.
+        /// </summary>
         public void WarnningChangeLanguageNotFoundMessage()
         {
+            ShowNotice("warnTitleNotStairs", "warnMessageNotStairs", "warnButtonNotStairs");
         }
 
+        /// <summary>
+        /// A measure field is empty.
+        /// </summary>
         public void EnterSpecificationsNotificationUser()
         {
+            ShowNotice("warnTitle", "warnMessageEnterSpecifications", "warnTextButtonNotify");
         }
 
+        /// <summary>
+        /// A measure is not a number between 1 and 9999.
+        /// </summary>
         public void ZeroNotificationUser()
         {
+            ShowNotice("warnTitle", "warnMessageNumber", "warnTextButtonNotify");
         }
 
         public void AlertUserInternetConnectionPriceView()
@@ -49,6 +80,30 @@ namespace Dalnolor
 
         public void AlertUserSavedScreenShot()
         {
+        }
+
+        /// <summary>
+        /// Makes a notice with the texts under these keys; its dismiss button removes it.
+        /// </summary>
+        private NotifyController ShowNotice(string titleKey, string messageKey, string buttonKey)
+        {
+            gameObject.SetActive(true);
+            LanguageManager.Instance.LoadLanguage();
+
+            NotifyObject = Instantiate(notifyPrefab, transform);
+            NotifyController notice = NotifyObject.GetComponent<NotifyController>();
+            notice.title = Translate(titleKey);
+            notice.content = Translate(messageKey);
+            notice.buttonDismiss = Translate(buttonKey);
+            notice._buttonOpen.gameObject.SetActive(false);
+            return notice;
+        }
+
+        private string Translate(string key)
+        {
+            string textFromList;
+            LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue(key, out textFromList);
+            return textFromList;
         }
     }
 }

@@ -131,7 +131,7 @@ namespace Dalnolor
                 // SelectedStairMaterials is null here.
                 if (listStairsDefaultRailings.Contains(Model))
                 {
-                    SelectedStairMaterials.DefaultComponents.IsDefaultRailingOn = true;
+                    SelectedStairMaterials.DefaultComponents.StairRailing.IsDefaultRailingOn = true;
                 }
             }
         }

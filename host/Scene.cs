@@ -35,6 +35,9 @@ public static class Scene
         { typeof(GUIManagerViewController), new[] { typeof(GoogleAnalyticsV4) } },
         { typeof(ClasicController), new[] { typeof(HorizontalLayoutGroup) } },
         { typeof(ModernController), new[] { typeof(HorizontalLayoutGroup) } },
+        { typeof(SpaceSaverController), new[] { typeof(HorizontalLayoutGroup) } },
+        { typeof(ClasicTurnanta_Controller), new[] { typeof(Image) } },
+        { typeof(SpaceSaverTurnanta_Controller), new[] { typeof(Image) } },
     };
 
     /// <summary>GameObject fields whose object carries a component of the project.</summary>
@@ -56,6 +59,10 @@ public static class Scene
         { "SpecificationExteriorStair_ViewController.simple", new[] { typeof(SimpleStairSpecificationExterior) } },
         { "SpecificationExteriorStair_ViewController.turnanta", new[] { typeof(TurnantaStairSpecificationExterior) } },
         { "SpecificationExteriorStair_ViewController.spiral", new[] { typeof(SpiralStairSpecificationExterior) } },
+        { "SpiralStairSpecificationExterior.spiralStairModelImage", new[] { typeof(Image) } },
+        { "TurnantaStairSpecificationExterior.stairTurnantaModelImage", new[] { typeof(Image) } },
+        { "SpecificationsViewController.infoTutorialPanel", new[] { typeof(Image) } },
+        { "SpecificationExteriorStair_ViewController.infoTutorialPanel", new[] { typeof(Image) } },
     };
 
     /// <summary>Fields that hold a prefab: an inactive object, never in the scene, with these components.</summary>
@@ -96,6 +103,21 @@ public static class Scene
         Child(family.notifyModalPanel, "title").AddComponent<Text>();
         Child(family.notifyModalPanel, "picture").AddComponent<Image>();
     }
+
+    /// <summary>Objects that the scene holds hidden until the code shows them.</summary>
+    static readonly HashSet<string> Hidden = new HashSet<string>
+    {
+        "SpecificationsViewController.modernPanel", "SpecificationsViewController.classicPanel", "SpecificationsViewController.spiralPanel",
+        "SpecificationsViewController.loftLaddersPanel", "SpecificationsViewController.spaceSaverPanel", "SpecificationsViewController.infoTutorialPanel",
+        "ModernController.simple", "ModernController.turnanta", "ClasicController.simple", "ClasicController.turnanta",
+        "ClasicController.TypeStair", "ClasicController.ClassicStairs", "SpaceSaverController.spaceSaverSimpla", "SpaceSaverController.spaceSaverTurnanta",
+        "SpecificationExteriorStair_ViewController.infoTutorialPanel",
+        "SimpleStairSpecificationExterior.infoTutorialPanel", "TurnantaStairSpecificationExterior.infoTutorialPanel",
+        "SpiralStairSpecificationExterior.infoTutorialPanel",
+    };
+
+    /// <summary>Classes of the project that the code makes with new, never objects of the scene.</summary>
+    static readonly Type[] Data = { typeof(Stair), typeof(Language) };
 
     const int DefaultSize = 6;
 
@@ -167,6 +189,7 @@ public static class Scene
             Type ft = f.FieldType;
             object current = f.GetValue(owner);
             if (current is UnityEngine.Object o && o != null) continue;
+            if (Data.Contains(ft) || (ft.IsGenericType && Data.Contains(ft.GetGenericArguments()[0]))) continue;
             if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
             {
                 Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -227,6 +250,7 @@ public static class Scene
             {
                 foreach (Type t in carried) Decorate(go, go.AddComponent(t));
             }
+            if (Hidden.Contains(key)) go.SetActive(false);
         }
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;

@@ -134,3 +134,24 @@ public static class Server
         throw new InvalidOperationException("the server did not start");
     }
 }
+
+public static class Shown
+{
+    /// <summary>The texts that `show` prints under a path.</summary>
+    public static System.Collections.Generic.List<string> Under(string prefix)
+    {
+        return Scene.Show().Where(line => line.StartsWith(prefix)).Select(line => line.Substring(line.IndexOf(": ") + 2)).ToList();
+    }
+
+    /// <summary>The titles of the model tiles, without the spaces the models view leaves.</summary>
+    public static System.Collections.Generic.List<string> Models()
+    {
+        return Scene.Show().Where(line => line.StartsWith("StairsModels_ViewController/contentView/") && line.Contains("/title: "))
+            .Select(line => line.Substring(line.IndexOf(": ") + 2).Trim()).ToList();
+    }
+
+    public static string Notice()
+    {
+        return Under("NotificationCenter/notifyPrefab(Clone)/_content").LastOrDefault();
+    }
+}

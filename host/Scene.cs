@@ -59,6 +59,7 @@ public static class Scene
         { "SpecificationExteriorStair_ViewController.simple", new[] { typeof(SimpleStairSpecificationExterior) } },
         { "SpecificationExteriorStair_ViewController.turnanta", new[] { typeof(TurnantaStairSpecificationExterior) } },
         { "SpecificationExteriorStair_ViewController.spiral", new[] { typeof(SpiralStairSpecificationExterior) } },
+        { "StairsDetails_ViewController.customizeStairPanel", new[] { typeof(CustomizeStairController) } },
         { "SpiralStairSpecificationExterior.spiralStairModelImage", new[] { typeof(Image) } },
         { "TurnantaStairSpecificationExterior.stairTurnantaModelImage", new[] { typeof(Image) } },
         { "SpecificationsViewController.infoTutorialPanel", new[] { typeof(Image) } },
@@ -96,7 +97,19 @@ public static class Scene
         {
             // Button 0 is the stair with railing, which is type 1.
             classic.StairTypesButtons[i].gameObject.AddComponent<ClassicStairType>().panelIdClicked = 1 - i;
+            // The railing choice is the type step's content, so it shows and hides with TypeStair.
+            classic.StairTypesButtons[i].transform.SetParent(classic.TypeStair.transform, false);
         }
+        var specs = (SpecificationsViewController)roots[typeof(SpecificationsViewController)];
+        specs.withRailing.transform.SetParent(classic.TypeStair.transform, false);
+        specs.withoutRailing.transform.SetParent(classic.TypeStair.transform, false);
+        // The simple and turning choices are the pictures step's content, shown with ClassicStairs.
+        classic.simple.transform.SetParent(classic.ClassicStairs.transform, false);
+        classic.turnanta.transform.SetParent(classic.ClassicStairs.transform, false);
+        // The models view's scroll moves the tiles' content view.
+        var models = (StairsModels_ViewController)roots[typeof(StairsModels_ViewController)];
+        UnityEngine.Object.DestroyImmediate(models.scrollRect.content.gameObject);
+        models.scrollRect.content = (RectTransform)models.contentView.transform;
         // The family view's notice panel stays shown when that view is hidden; its child 1 holds the picture.
         var family = (FamilyModelsViewController)roots[typeof(FamilyModelsViewController)];
         family.notifyModalPanel.transform.SetParent(null, false);
@@ -114,6 +127,10 @@ public static class Scene
         "SpecificationExteriorStair_ViewController.infoTutorialPanel",
         "SimpleStairSpecificationExterior.infoTutorialPanel", "TurnantaStairSpecificationExterior.infoTutorialPanel",
         "SpiralStairSpecificationExterior.infoTutorialPanel",
+        // The floor-to-floor field, which no form shows or reads.
+        "ModernSimple_Controller.heigthFloorFloor", "ModernTurnanta_Controller.heigthFloorFloor", "ModernUShape_Controller.heigthFloorFloor",
+        "ClasicSimple_Controller.heigthFloorFloor", "ClasicTurnanta_Controller.heigthFloorFloor", "SpaceSaverSimple_Controller.heigthFloorFloor",
+        "SpaceSaverTurnanta_Controller.heigthFloorFloor", "SpiralStairController.heigthFloorFloor", "LoftLaddersController.heigthFloorFloor",
     };
 
     /// <summary>Classes of the project that the code makes with new, never objects of the scene.</summary>

@@ -671,7 +671,7 @@ namespace UnityEngine
         }
 
         /// <summary>The host's pointer: the mouse and the first touch are at this point.</summary>
-        public static void SetPointer(float x, float y) { mousePosition = new Vector3(x, y, 0); }
+        public static void SetPointer(float x, float y) { mousePosition = new Vector3(x, y, 0); touching = true; }
 
         /// <summary>The host's button: pressed (down) or released (up) for the next frame.</summary>
         public static void SetButton(bool pressed)

@@ -50,23 +50,11 @@ namespace UnityEngine
 
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-
-        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-
-        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
@@ -114,39 +102,21 @@ namespace UnityEngine
         /// <summary>Rotation about z, then x, then y, as the engine applies Euler angles.</summary>
         public static Quaternion Euler(float x, float y, float z)
         {
-            return Axis(Vector3.up, y) * Axis(Vector3.right, x) * Axis(Vector3.forward, z);
+            return Axis(new Vector3(0, 1, 0), y) * Axis(new Vector3(1, 0, 0), x) * Axis(new Vector3(0, 0, 1), z);
         }
 
         public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-        public static Quaternion AngleAxis(float degrees, Vector3 axis) { return Axis(axis.normalized, degrees); }
-
+        /// <summary>Turns the forward axis toward a direction, with no roll.</summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
-            forward = forward.normalized;
+            forward = forward / forward.magnitude;
             float yaw = (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
             float pitch = -(float)Math.Asin(Mathf.Clamp(forward.y, -1, 1)) * Mathf.Rad2Deg;
             return Euler(pitch, yaw, 0);
         }
 
         public Quaternion Inverse() { return new Quaternion(-x, -y, -z, w); }
-
-        public static Quaternion Inverse(Quaternion q) { return q.Inverse(); }
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float sinX = 2 * (w * x - y * z);
-                float ex = (float)Math.Asin(Mathf.Clamp(sinX, -1, 1));
-                float ey = (float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-                float ez = (float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-                return new Vector3(Norm(ex * Mathf.Rad2Deg), Norm(ey * Mathf.Rad2Deg), Norm(ez * Mathf.Rad2Deg));
-            }
-            set { this = Euler(value); }
-        }
-
-        private static float Norm(float a) { a %= 360; if (a < 0) a += 360; return (float)Math.Round(a, 4); }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
@@ -179,8 +149,6 @@ namespace UnityEngine
 
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
-
         public static Color operator *(Color c, float f) { return new Color(c.r * f, c.g * f, c.b * f, c.a * f); }
 
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
@@ -202,7 +170,6 @@ namespace UnityEngine
 
         public Vector2 size { get { return new Vector2(width, height); } }
 
-        public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
     }
 
     public static class Mathf
@@ -224,14 +191,7 @@ namespace UnityEngine
 
         public static float Tan(float f) { return (float)Math.Tan(f); }
 
-        public static float Atan(float f) { return (float)Math.Atan(f); }
-
-        public static float Min(float a, float b) { return Math.Min(a, b); }
-
-        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
-
-    public enum Space { World, Self }
 
     public class Transform : Component, IEnumerable
     {
@@ -271,19 +231,6 @@ namespace UnityEngine
             }
             return current;
         }
-
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform == null) return;
-            parentTransform.children.Remove(this);
-            parentTransform.children.Insert(Math.Min(index, parentTransform.children.Count), this);
-        }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -339,37 +286,13 @@ namespace UnityEngine
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { set { localRotation = Quaternion.Euler(value); } }
 
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-
-        public void Rotate(Vector3 euler, Space space)
-        {
-            Quaternion q = Quaternion.Euler(euler);
-            if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-        public void Rotate(Vector3 axis, float angle, Space space)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-        public void Translate(Vector3 move) { position = position + rotation * move; }
-
-        public void Translate(Vector3 move, Space space) { position = position + (space == Space.Self ? rotation * move : move); }
+        public void Translate(float x, float y, float z) { position = position + rotation * new Vector3(x, y, z); }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -378,8 +301,6 @@ namespace UnityEngine
             Vector3 d = target - position;
             if (d.magnitude > 1e-5f) rotation = Quaternion.LookRotation(d);
         }
-
-        public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
@@ -403,10 +324,7 @@ namespace UnityEngine
         }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -423,8 +341,6 @@ namespace UnityEngine
             foreach (var c in source.colors) colors[c.Key] = c.Value;
         }
 
-        public Material(Shader shader) { this.shader = shader; name = shader.name; }
-
         public Color color { get; set; } = Color.white;
 
         public Texture mainTexture { get; set; }
@@ -433,11 +349,6 @@ namespace UnityEngine
 
         public void SetColor(string property, Color value) { colors[property] = value; }
 
-        public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.black; }
-
-        public void EnableKeyword(string keyword) { }
-
-        public void DisableKeyword(string keyword) { }
     }
 
     /// <summary>The blank stand-in for a mesh's renderer: it holds the material the scripts set.</summary>
@@ -446,8 +357,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
 
         public Material material { get; set; }
-
-        public Material sharedMaterial { get { return material; } set { material = value; } }
 
         public Material[] materials
         {
@@ -468,7 +377,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")) ?? Object.FindObjectOfType<Camera>(); } }
+        public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 
         public RenderTexture targetTexture { get; set; }
 
@@ -526,10 +435,6 @@ namespace UnityEngine
 
         public void Apply() { }
 
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-
-        public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-
         public bool LoadImage(byte[] data)
         {
             using (SKBitmap bitmap = SKBitmap.Decode(data))
@@ -585,11 +490,9 @@ namespace UnityEngine
 
         public bool videoVerticallyMirrored { get { return false; } }
 
-        public bool isPlaying { get; private set; }
+        public void Play() { Debug.Log("WebCamTexture playing"); }
 
-        public void Play() { isPlaying = true; Debug.Log("WebCamTexture playing"); }
-
-        public void Stop() { isPlaying = false; Debug.Log("WebCamTexture stopped"); }
+        public void Stop() { Debug.Log("WebCamTexture stopped"); }
     }
 
     public class Sprite : Object
@@ -652,21 +555,11 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-
-        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-
-        public static float GetAxis(string axis) { return GetAxisRaw(axis); }
 
         public static float GetAxisRaw(string axis)
         {
             if (axis == "Vertical") return keysDown.Contains(KeyCode.UpArrow) ? 1 : keysDown.Contains(KeyCode.DownArrow) ? -1 : 0;
-            if (axis == "Horizontal") return keysDown.Contains(KeyCode.RightArrow) ? 1 : keysDown.Contains(KeyCode.LeftArrow) ? -1 : 0;
-            if (axis == "Mouse X") return mouseHeld ? (mousePosition.x - lastMouse.x) * 0.1f : 0;
-            if (axis == "Mouse Y") return mouseHeld ? (mousePosition.y - lastMouse.y) * 0.1f : 0;
-            if (axis == "Mouse ScrollWheel") return 0;
             return 0;
         }
 

@@ -89,42 +89,21 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : Behaviour
     {
-        public static EventSystem current { get { return Object.FindObjectOfType<EventSystem>(); } }
+        private GameObject selectedGameObject;
 
-        public GameObject currentSelectedGameObject { get; private set; }
-
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        public void SetSelectedGameObject(GameObject selected) { selectedGameObject = selected; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-
-        public int buildIndex { get; internal set; }
-    }
-
-    public static class SceneManager
-    {
-        public static Scene GetActiveScene() { return new Scene { name = "Main", buildIndex = 0 }; }
-
-        public static void LoadScene(int index) { Debug.Log("LoadScene " + index); }
-
-        public static void LoadScene(string name) { Debug.Log("LoadScene " + name); }
-    }
+    /// <summary>Only imported by the scripts, never called: the namespace needs a type.</summary>
+    public static class SceneManager { }
 }
 
 namespace UnityEngine.UI
 {
     using UnityEngine.Events;
-
-    public class Font : Object { }
-
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
     public class UIBehaviour : MonoBehaviour { }
 
@@ -135,8 +114,6 @@ namespace UnityEngine.UI
         public Material material { get; set; }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-        public bool raycastTarget { get; set; } = true;
     }
 
     public class MaskableGraphic : Graphic { }
@@ -146,21 +123,11 @@ namespace UnityEngine.UI
         public string text { get; set; } = string.Empty;
 
         public int fontSize { get; set; } = 14;
-
-        public Font font { get; set; }
-
-        public FontStyle fontStyle { get; set; }
-
-        public TextAnchor alignment { get; set; }
     }
 
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-
-        public bool preserveAspect { get; set; }
-
-        public float fillAmount { get; set; } = 1;
     }
 
     public class RawImage : MaskableGraphic
@@ -174,11 +141,7 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
 
-        public Graphic targetGraphic { get; set; }
-
         public Image image { get { return GetComponent<Image>(); } }
-
-        public void Select() { }
     }
 
     public class Button : Selectable
@@ -192,41 +155,19 @@ namespace UnityEngine.UI
     {
         public class SubmitEvent : UnityEvent<string> { }
 
-        public class OnChangeEvent : UnityEvent<string> { }
-
-        public enum ContentType { Standard, IntegerNumber, DecimalNumber }
-
         private string value = string.Empty;
 
         public string text
         {
             get { return value; }
-            set
-            {
-                string v = value ?? string.Empty;
-                if (this.value == v) return;
-                this.value = v;
-                onValueChanged.Invoke(v);
-            }
+            set { this.value = value ?? string.Empty; }
         }
 
         public Graphic placeholder;
 
         public Text textComponent;
 
-        public ContentType contentType { get; set; }
-
-        public int characterLimit { get; set; }
-
-        public bool isFocused { get; private set; }
-
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-
-        public void ActivateInputField() { isFocused = true; }
-
-        public void DeactivateInputField() { isFocused = false; }
     }
 
     public class Scrollbar : Selectable
@@ -239,8 +180,6 @@ namespace UnityEngine.UI
     public class LayoutElement : UIBehaviour
     {
         public float minWidth { get; set; }
-
-        public float minHeight { get; set; }
     }
 
     public class AspectRatioFitter : UIBehaviour
@@ -251,35 +190,13 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-
-        public bool horizontal { get; set; } = true;
-
-        public bool vertical { get; set; } = true;
-
-        public float horizontalNormalizedPosition { get; set; }
-
-        public float verticalNormalizedPosition { get; set; }
-
-        public Vector2 normalizedPosition { get; set; }
-
-        public Vector2 velocity { get; set; }
-
-        public Scrollbar horizontalScrollbar;
     }
 
     public class LayoutGroup : UIBehaviour { }
 
-    public class HorizontalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
-    }
+    public class HorizontalLayoutGroup : LayoutGroup { }
 
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-
-        public Vector2 spacing { get; set; }
-    }
+    public class GridLayoutGroup : LayoutGroup { }
 }
 
 namespace UnityEngine
@@ -356,20 +273,13 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             Web.Send(form == null ? "GET" : "POST", url, form, out long code, out body, out string failure);
             error = failure;
         }
 
-        public string url { get; private set; }
-
         public string error { get; private set; }
 
-        public bool isDone { get { return true; } }
-
         public string text { get { return Encoding.UTF8.GetString(body); } }
-
-        public byte[] bytes { get { return body; } }
 
         public override bool keepWaiting { get { return false; } }
 
@@ -412,8 +322,6 @@ namespace UnityEngine.Networking
 
         public string method { get; set; }
 
-        public long responseCode { get; private set; }
-
         public string error { get; private set; }
 
         public bool isDone { get; private set; }
@@ -431,7 +339,6 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             Web.Send(method, url, form, out long code, out byte[] body, out string failure);
-            responseCode = code;
             downloadHandler.body = body;
             error = failure;
             isNetworkError = code == 0;

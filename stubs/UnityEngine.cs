@@ -65,13 +65,10 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
-        public static void DontDestroyOnLoad(Object obj) { }
-
         public static T FindObjectOfType<T>() where T : Object { return Engine.Find<T>().FirstOrDefault(); }
 
         public static Object FindObjectOfType(Type type) { return Engine.Find<Object>().FirstOrDefault(type.IsInstanceOfType); }
 
-        public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Find<T>().ToArray(); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -114,10 +111,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public string tag { get; set; } = "Untagged";
-
-        public int layer { get; set; }
 
         public void SetActive(bool value)
         {
@@ -219,12 +212,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string value) { return tag == value; }
-
-        public static GameObject Find(string name)
-        {
-            return Engine.Find<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
-        }
     }
 
     public class Component : Object
@@ -234,8 +221,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
 
         public override string name { get { return gameObject != null ? gameObject.name : base.name; } set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
-
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
@@ -258,8 +243,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-
-        public bool CompareTag(string value) { return gameObject.CompareTag(value); }
     }
 
     public class Behaviour : Component
@@ -287,12 +270,6 @@ namespace UnityEngine
         internal bool onEnableCalled;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(routine); }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-        public void Invoke(string methodName, float time) { Engine.FindMethod(GetType(), methodName, null)?.Invoke(this, null); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -523,8 +500,6 @@ namespace UnityEngine
             var copy = new GameObject(source.name);
             map[source] = copy;
             copy.active = source.active;
-            copy.tag = source.tag;
-            copy.layer = source.layer;
             foreach (Component c in source.components)
             {
                 Component cc;
@@ -750,7 +725,6 @@ namespace UnityEngine
         /// <summary>One frame: Start, Update, coroutines, LateUpdate, end of frame, destruction.</summary>
         public static void Frame()
         {
-            Load();
             foreach (MonoBehaviour b in LiveBehaviours())
             {
                 if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
@@ -780,14 +754,10 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine("Log " + message); }
 
-        public static void LogWarning(object message) { Console.WriteLine("Log " + message); }
-
         public static void LogError(object message) { Console.WriteLine("Log " + message); }
 
         public static void LogException(Exception e) { Console.WriteLine("Log " + e); }
     }
-
-    public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer, WebGLPlayer, LinuxPlayer }
 
     public static class Application
     {
@@ -797,8 +767,6 @@ namespace UnityEngine
         {
             get { return Environment.GetEnvironmentVariable("STAIRS_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "data"); }
         }
-
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 

@@ -88,8 +88,6 @@ public static class Server
     static Process process;
     static string url;
 
-    public static string Store { get; private set; }
-
     public static string Url
     {
         get
@@ -110,9 +108,9 @@ public static class Server
         while (!File.Exists(Path.Combine(root, "Stairs.sln"))) root = Path.GetDirectoryName(root);
         string configuration = dir.Contains(Path.DirectorySeparatorChar + "Release" + Path.DirectorySeparatorChar) ? "Release" : "Debug";
         string dll = Path.Combine(root, "stubs", "Server", "bin", configuration, "net10.0", "Server.dll");
-        Store = Path.Combine(Path.GetTempPath(), "stairs-store-" + port);
+        string store = Path.Combine(Path.GetTempPath(), "stairs-store-" + port);
         var start = new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
-        start.Environment["STAIRS_SERVER_STORE"] = Store;
+        start.Environment["STAIRS_SERVER_STORE"] = store;
         process = Process.Start(start);
         AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { process.Kill(); } catch (InvalidOperationException) { } };
         url = "http://127.0.0.1:" + port;

@@ -60,6 +60,9 @@ public static class Scene
         { "SpecificationExteriorStair_ViewController.turnanta", new[] { typeof(TurnantaStairSpecificationExterior) } },
         { "SpecificationExteriorStair_ViewController.spiral", new[] { typeof(SpiralStairSpecificationExterior) } },
         { "StairsDetails_ViewController.customizeStairPanel", new[] { typeof(CustomizeStairController) } },
+        { "StairsDetails_ViewController.editPanel", new[] { typeof(Button) } },
+        { "StairsDetails_ViewController.infoPanel", new[] { typeof(Button) } },
+        { "CustomizeStairController.supportCustomize", new[] { typeof(SupportCustomizeController) } },
         { "SpiralStairSpecificationExterior.spiralStairModelImage", new[] { typeof(Image) } },
         { "TurnantaStairSpecificationExterior.stairTurnantaModelImage", new[] { typeof(Image) } },
         { "SpecificationsViewController.infoTutorialPanel", new[] { typeof(Image) } },
@@ -73,6 +76,8 @@ public static class Scene
         { "InsideOutside_ViewController.selectionPanelPrefab", new[] { typeof(SelectionController), typeof(Button) } },
         { "FamilyModelsViewController.imageContainerPrefab", new[] { typeof(ImageContainerController) } },
         { "StairsModels_ViewController.imageContainerPrefab", new[] { typeof(ImageContainerStairsModels) } },
+        { "DescriptionContainerStairController.descriptionPanelPrefab", new[] { typeof(Text) } },
+        { "RailingCustomizeController.popInRailing", new[] { typeof(Popup), typeof(Image), typeof(Text) } },
     };
 
     /// <summary>Names of the objects of a list or array field, where the code reads the names.</summary>
@@ -115,6 +120,9 @@ public static class Scene
         family.notifyModalPanel.transform.SetParent(null, false);
         Child(family.notifyModalPanel, "title").AddComponent<Text>();
         Child(family.notifyModalPanel, "picture").AddComponent<Image>();
+        // The description of the details view lies in its description panel.
+        var details = (StairsDetails_ViewController)roots[typeof(StairsDetails_ViewController)];
+        roots[typeof(DescriptionContainerStairController)].transform.SetParent(details.DescriptionPanelCustomize.transform, false);
     }
 
     /// <summary>Objects that the scene holds hidden until the code shows them.</summary>

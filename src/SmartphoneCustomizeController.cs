@@ -127,7 +127,7 @@ namespace Dalnolor
 
         private void ChangeGuiData()
         {
-            if (smartphoneList[currentIndex] != null || smartphoneList[currentIndex].IsDefaultModuleSmartPhone)
+            if (smartphoneList[currentIndex] != null && smartphoneList[currentIndex].IsDefaultModuleSmartPhone)
             {
                 FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.HasSmartPhoneModule = true;
                 nameOfCustomize.text = smartphoneList[currentIndex].SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);

@@ -80,6 +80,11 @@ namespace SimpleJSON
             get { return 0; }
         }
 
+        public virtual IEnumerable<string> Keys
+        {
+            get { return new string[0]; }
+        }
+
         /// <summary>The raw value: unquoted text of a string, text of a number; JSON text of an object or array.</summary>
         public abstract string Value { get; }
 
@@ -174,6 +179,11 @@ namespace SimpleJSON
         public override int Count
         {
             get { return members.Count; }
+        }
+
+        public override IEnumerable<string> Keys
+        {
+            get { return members.Keys; }
         }
 
         public override string Value

@@ -533,7 +533,7 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         private static bool mouseHeld, mouseDown, mouseUp;
         private static Vector3 lastMouse;
-        private static bool touching;
+        private static bool touching, touchBegan;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -547,7 +547,7 @@ namespace UnityEngine
             {
                 position = mousePosition,
                 deltaPosition = mousePosition - lastMouse,
-                phase = mouseDown ? TouchPhase.Began : mouseUp ? TouchPhase.Ended : (mousePosition - lastMouse).magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary
+                phase = mouseDown || touchBegan ? TouchPhase.Began : mouseUp ? TouchPhase.Ended : (mousePosition - lastMouse).magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary
             };
         }
 
@@ -563,8 +563,13 @@ namespace UnityEngine
             return 0;
         }
 
-        /// <summary>The host's pointer: the mouse and the first touch are at this point.</summary>
-        public static void SetPointer(float x, float y) { mousePosition = new Vector3(x, y, 0); touching = true; }
+        /// <summary>The host's pointer: the mouse and the first touch are at this point; a new touch begins there.</summary>
+        public static void SetPointer(float x, float y)
+        {
+            mousePosition = new Vector3(x, y, 0);
+            if (!touching) { lastMouse = mousePosition; touchBegan = true; }
+            touching = true;
+        }
 
         /// <summary>The host's button: pressed (down) or released (up) for the next frame.</summary>
         public static void SetButton(bool pressed)
@@ -579,14 +584,14 @@ namespace UnityEngine
         {
             keysDown.Clear();
             if (mouseUp) touching = false;
-            mouseDown = mouseUp = false;
+            mouseDown = mouseUp = touchBegan = false;
             lastMouse = mousePosition;
         }
 
         internal static void Clear()
         {
             keysDown.Clear();
-            mouseHeld = mouseDown = mouseUp = touching = false;
+            mouseHeld = mouseDown = mouseUp = touching = touchBegan = false;
             mousePosition = lastMouse = Vector3.zero;
         }
     }

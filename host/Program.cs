@@ -40,7 +40,8 @@ public static class Program
             {
                 case "click": Click(Target(words[1])); break;
                 case "type": Type(Target(words[1]), words.Length > 2 ? words[2] : string.Empty); break;
-                case "call": Call(Target(words[1]), words[2]); break;
+                // A listener's target may be hidden: the event belongs to another, shown object.
+                case "call": Call(Scene.Find(words[1]) ?? throw new ArgumentException("no object " + words[1]), words[2]); break;
                 case "pointer":
                     Input.SetPointer(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                     break;
@@ -91,7 +92,8 @@ public static class Program
     {
         string[] parts = what.Split(' ', 2);
         string[] names = parts[0].Split('.');
-        Component component = go.GetComponents<Component>().First(c => c.GetType().Name == names[0]);
+        // GameObject.SetActive is wired like a component's method.
+        object component = names[0] == "GameObject" ? go : go.GetComponents<Component>().First(c => c.GetType().Name == names[0]);
         MethodInfo method = component.GetType().GetMethods().First(m => m.Name == names[1] && m.GetParameters().Length == (parts.Length > 1 ? 1 : 0));
         object[] arguments = null;
         if (parts.Length > 1)

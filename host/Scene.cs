@@ -63,6 +63,7 @@ public static class Scene
         { "StairsDetails_ViewController.editPanel", new[] { typeof(Button) } },
         { "StairsDetails_ViewController.infoPanel", new[] { typeof(Button) } },
         { "CustomizeStairController.supportCustomize", new[] { typeof(SupportCustomizeController) } },
+        { "PriceView_Controller.pdfViewer", new[] { typeof(PdfViewer_Controller), typeof(Image) } },
         { "SpiralStairSpecificationExterior.spiralStairModelImage", new[] { typeof(Image) } },
         { "TurnantaStairSpecificationExterior.stairTurnantaModelImage", new[] { typeof(Image) } },
         { "SpecificationsViewController.infoTutorialPanel", new[] { typeof(Image) } },
@@ -77,6 +78,7 @@ public static class Scene
         { "FamilyModelsViewController.imageContainerPrefab", new[] { typeof(ImageContainerController) } },
         { "StairsModels_ViewController.imageContainerPrefab", new[] { typeof(ImageContainerStairsModels) } },
         { "DescriptionContainerStairController.descriptionPanelPrefab", new[] { typeof(Text) } },
+        { "PdfViewer_Controller.totalPDF", new Type[0] },
         { "RailingCustomizeController.popInRailing", new[] { typeof(Popup), typeof(Image), typeof(Text) } },
     };
 
@@ -92,6 +94,7 @@ public static class Scene
     {
         { "InsideOutside_ViewController.ImagePanelInsideOutside", 2 },
         { "FamilyModelsViewController.tempImg", 5 },
+        { "PriceView_Controller.pricePrefab", 0 },
     };
 
     /// <summary>What the scene sets beyond the references: ids and the children the code reads by index.</summary>
@@ -113,13 +116,27 @@ public static class Scene
         classic.turnanta.transform.SetParent(classic.ClassicStairs.transform, false);
         // The models view's scroll moves the tiles' content view.
         var models = (StairsModels_ViewController)roots[typeof(StairsModels_ViewController)];
-        UnityEngine.Object.DestroyImmediate(models.scrollRect.content.gameObject);
         models.scrollRect.content = (RectTransform)models.contentView.transform;
         // The family view's notice panel stays shown when that view is hidden; its child 1 holds the picture.
         var family = (FamilyModelsViewController)roots[typeof(FamilyModelsViewController)];
         family.notifyModalPanel.transform.SetParent(null, false);
         Child(family.notifyModalPanel, "title").AddComponent<Text>();
         Child(family.notifyModalPanel, "picture").AddComponent<Image>();
+        // A price row holds, in the order that the price view and the quote sheet index them: the
+        // code, a separator, the description, the EAN, the quantity, the price and a frame.
+        var price = (PriceView_Controller)roots[typeof(PriceView_Controller)];
+        price.contentPrefab.AddComponent<ContentPriceController>();
+        Child(price.contentPrefab, "code").AddComponent<Text>();
+        Child(price.contentPrefab, "separator").AddComponent<Image>();
+        Child(price.contentPrefab, "description").AddComponent<Text>();
+        Child(price.contentPrefab, "ean").AddComponent<Text>();
+        GameObject quantity = Child(price.contentPrefab, "quantity");
+        Decorate(quantity, quantity.AddComponent<InputField>());
+        Child(price.contentPrefab, "price").AddComponent<Text>();
+        Child(price.contentPrefab, "frame");
+        // The quote sheet's total row: its title first, its value fourth.
+        var sheet = price.pdfViewer.GetComponent<PdfViewer_Controller>();
+        foreach (string cell in new[] { "title", "code", "quantity", "value" }) Child(sheet.totalPDF, cell).AddComponent<Text>();
         // The description of the details view lies in its description panel.
         var details = (StairsDetails_ViewController)roots[typeof(StairsDetails_ViewController)];
         roots[typeof(DescriptionContainerStairController)].transform.SetParent(details.DescriptionPanelCustomize.transform, false);
@@ -132,7 +149,7 @@ public static class Scene
         "SpecificationsViewController.loftLaddersPanel", "SpecificationsViewController.spaceSaverPanel", "SpecificationsViewController.infoTutorialPanel",
         "ModernController.simple", "ModernController.turnanta", "ClasicController.simple", "ClasicController.turnanta",
         "ClasicController.TypeStair", "ClasicController.ClassicStairs", "SpaceSaverController.spaceSaverSimpla", "SpaceSaverController.spaceSaverTurnanta",
-        "SpecificationExteriorStair_ViewController.infoTutorialPanel",
+        "SpecificationExteriorStair_ViewController.infoTutorialPanel", "PriceView_Controller.pdfViewer",
         "SimpleStairSpecificationExterior.infoTutorialPanel", "TurnantaStairSpecificationExterior.infoTutorialPanel",
         "SpiralStairSpecificationExterior.infoTutorialPanel",
         // The floor-to-floor field, which no form shows or reads.
@@ -172,7 +189,7 @@ public static class Scene
         {
             foreach (Type t in extra) go.AddComponent(t);
         }
-        if (component is MonoBehaviour && component.GetType().Assembly == typeof(Stair).Assembly) Fill(component);
+        if (component is MonoBehaviour && component.GetType().Namespace?.StartsWith("Dalnolor") == true) Fill(component);
         if (component is Button && go.GetComponent<Image>() == null)
         {
             go.AddComponent<Image>();

@@ -97,12 +97,13 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// The Edit button: the panel shows over the stair, in place of the description.
+        /// The Edit button: the panel shows over the stair, in place of the description. Hiding
+        /// the panel put its option panels back at their first entry, so they start again.
         /// </summary>
         public void ShowCustomizeSetActive()
         {
             GUIManagerViewController.StairsDetailsViewController.DescriptionPanelCustomize.SetActive(false);
-            this.gameObject.SetActive(true);
+            this.ShowCustomize();
         }
 
         public void CloseCustomizeView()

@@ -7,7 +7,7 @@ namespace Dalnolor
 {
     /// <summary>
     /// Asks a location service for the user's country at start: it gives the country of the
-    /// prices, the default language and whether the device is online.
+    /// prices, whether they show, the default language and whether the device is online.
     /// </summary>
     public class LocationScript : MonoBehaviour
     {
@@ -72,6 +72,9 @@ namespace Dalnolor
                 if (N != null && !string.IsNullOrEmpty((string)N["countryCode"]))
                 {
                     currentCountryCode = (string)N["countryCode"];
+                    // Prices show only for a country that the price list holds.
+                    TextAsset priceList = Resources.Load("JSON/dalnolor-price-JSON") as TextAsset;
+                    GUIManagerViewController.isShowPrices = !string.IsNullOrEmpty(JSON.Parse(priceList.text)["price"][currentCountryCode].ToString());
                     GUIManagerViewController.WelcomViewController.ChangeDefaultLanguage(currentCountryCode);
                 }
             }

@@ -74,8 +74,12 @@ namespace Dalnolor
             ShowNotice("warnTitle", "warnMessageNumber", "warnTextButtonNotify");
         }
 
+        /// <summary>
+        /// The price view's links and quote need a connection.
+        /// </summary>
         public void AlertUserInternetConnectionPriceView()
         {
+            ShowNotice("warnTitleTitleNoInternet", "warnMessageTextNoInternet", "warnButtonTextNoInternet");
         }
 
         public void AlertUserSavedScreenShot()

@@ -160,7 +160,11 @@ namespace UnityEngine.UI
         public string text
         {
             get { return value; }
-            set { this.value = value ?? string.Empty; }
+            set
+            {
+                this.value = value ?? string.Empty;
+                if (textComponent != null) textComponent.text = this.value;
+            }
         }
 
         public Graphic placeholder;

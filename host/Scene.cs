@@ -24,7 +24,7 @@ public static class Scene
         typeof(WelcomeViewController), typeof(InsideOutside_ViewController), typeof(FamilyModelsViewController),
         typeof(SpecificationExteriorStair_ViewController), typeof(SpecificationsViewController),
         typeof(StairsModels_ViewController), typeof(StairsDetails_ViewController), typeof(PriceView_Controller),
-        typeof(ERViewController),
+        typeof(ERViewController), typeof(ManagerERController), typeof(CameraPrintScreen), typeof(MainCameraController),
     };
 
     /// <summary>Components that sit beside a controller on its own object.</summary>
@@ -33,6 +33,8 @@ public static class Scene
         { typeof(TitlePanelController), new[] { typeof(BoxCollider2D) } },
         { typeof(TitleSceneViewController), new[] { typeof(GridLayoutGroup) } },
         { typeof(GUIManagerViewController), new[] { typeof(GoogleAnalyticsV4) } },
+        { typeof(ManagerERController), new[] { typeof(NotificationController), typeof(CurrentStairController) } },
+        { typeof(MainCameraController), new[] { typeof(Camera) } },
         { typeof(ClasicController), new[] { typeof(HorizontalLayoutGroup) } },
         { typeof(ModernController), new[] { typeof(HorizontalLayoutGroup) } },
         { typeof(SpaceSaverController), new[] { typeof(HorizontalLayoutGroup) } },
@@ -64,6 +66,8 @@ public static class Scene
         { "StairsDetails_ViewController.infoPanel", new[] { typeof(Button) } },
         { "CustomizeStairController.supportCustomize", new[] { typeof(SupportCustomizeController) } },
         { "PriceView_Controller.pdfViewer", new[] { typeof(PdfViewer_Controller), typeof(Image) } },
+        { "ChangeRoomMaterial.roomPrefab", new[] { typeof(MeshRenderer) } },
+        { "MainCameraController.rawCameraTexture", new[] { typeof(RawImage) } },
         { "SpiralStairSpecificationExterior.spiralStairModelImage", new[] { typeof(Image) } },
         { "TurnantaStairSpecificationExterior.stairTurnantaModelImage", new[] { typeof(Image) } },
         { "SpecificationsViewController.infoTutorialPanel", new[] { typeof(Image) } },
@@ -74,6 +78,7 @@ public static class Scene
     static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
     {
         { "NotificationCenter.notifyPrefab", new[] { typeof(NotifyController) } },
+        { "NotificationCenter.notifyExitPrefab", new[] { typeof(NotifyExitApplication) } },
         { "InsideOutside_ViewController.selectionPanelPrefab", new[] { typeof(SelectionController), typeof(Button) } },
         { "FamilyModelsViewController.imageContainerPrefab", new[] { typeof(ImageContainerController) } },
         { "StairsModels_ViewController.imageContainerPrefab", new[] { typeof(ImageContainerStairsModels) } },
@@ -137,6 +142,8 @@ public static class Scene
         // The quote sheet's total row: its title first, its value fourth.
         var sheet = price.pdfViewer.GetComponent<PdfViewer_Controller>();
         foreach (string cell in new[] { "title", "code", "quantity", "value" }) Child(sheet.totalPDF, cell).AddComponent<Text>();
+        // The room view's camera shows its feed while the room view is open.
+        roots[typeof(MainCameraController)].transform.SetParent(roots[typeof(ERViewController)].transform, false);
         // The description of the details view lies in its description panel.
         var details = (StairsDetails_ViewController)roots[typeof(StairsDetails_ViewController)];
         roots[typeof(DescriptionContainerStairController)].transform.SetParent(details.DescriptionPanelCustomize.transform, false);
@@ -150,6 +157,7 @@ public static class Scene
         "ModernController.simple", "ModernController.turnanta", "ClasicController.simple", "ClasicController.turnanta",
         "ClasicController.TypeStair", "ClasicController.ClassicStairs", "SpaceSaverController.spaceSaverSimpla", "SpaceSaverController.spaceSaverTurnanta",
         "SpecificationExteriorStair_ViewController.infoTutorialPanel", "PriceView_Controller.pdfViewer",
+        "NotificationController.panelNotification", "CameraPrintScreen.testObj", "MainCameraController.panelScreenShot",
         "SimpleStairSpecificationExterior.infoTutorialPanel", "TurnantaStairSpecificationExterior.infoTutorialPanel",
         "SpiralStairSpecificationExterior.infoTutorialPanel",
         // The floor-to-floor field, which no form shows or reads.
@@ -157,6 +165,9 @@ public static class Scene
         "ClasicSimple_Controller.heigthFloorFloor", "ClasicTurnanta_Controller.heigthFloorFloor", "SpaceSaverSimple_Controller.heigthFloorFloor",
         "SpaceSaverTurnanta_Controller.heigthFloorFloor", "SpiralStairController.heigthFloorFloor", "LoftLaddersController.heigthFloorFloor",
     };
+
+    /// <summary>References that the code sets as it runs, empty in the scene.</summary>
+    static readonly HashSet<string> Unset = new HashSet<string> { "CurrentStairController.currentStairPrefab", "FreeLookCam.rotateGameObject" };
 
     /// <summary>Classes of the project that the code makes with new, never objects of the scene.</summary>
     static readonly Type[] Data = { typeof(Stair), typeof(Language) };
@@ -187,9 +198,9 @@ public static class Scene
     {
         if (Beside.TryGetValue(component.GetType(), out Type[] extra))
         {
-            foreach (Type t in extra) go.AddComponent(t);
+            foreach (Type t in extra) Decorate(go, go.AddComponent(t));
         }
-        if (component is MonoBehaviour && component.GetType().Namespace?.StartsWith("Dalnolor") == true) Fill(component);
+        if (component is MonoBehaviour && !(component.GetType().Namespace ?? string.Empty).StartsWith("UnityEngine")) Fill(component);
         if (component is Button && go.GetComponent<Image>() == null)
         {
             go.AddComponent<Image>();
@@ -230,7 +241,7 @@ public static class Scene
             string key = owner.GetType().Name + "." + f.Name;
             Type ft = f.FieldType;
             object current = f.GetValue(owner);
-            if (current is UnityEngine.Object o && o != null) continue;
+            if ((current is UnityEngine.Object o && o != null) || Unset.Contains(key)) continue;
             if (Data.Contains(ft) || (ft.IsGenericType && Data.Contains(ft.GetGenericArguments()[0]))) continue;
             if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
             {

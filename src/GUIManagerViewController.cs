@@ -157,6 +157,17 @@ namespace Dalnolor
         {
             StartCoroutine(Init());
         }
+        /// <summary>
+        /// The back key opens the exit dialog on every view.
+        /// </summary>
+        void Update()
+        {
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                NotificationCenter.Instance.AlertUserExitApplication();
+            }
+        }
+
         IEnumerator Init()
         {
             // The first view opens before the location request starts, so the screen does not wait

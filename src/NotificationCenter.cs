@@ -27,6 +27,9 @@ namespace Dalnolor
         }
 
         public GameObject notifyPrefab;
+        public GameObject notifyExitPrefab;
+
+        private NotifyExitApplication exitApplication;
 
         /// <summary>
         /// The last notice made.
@@ -82,8 +85,33 @@ namespace Dalnolor
             ShowNotice("warnTitleTitleNoInternet", "warnMessageTextNoInternet", "warnButtonTextNoInternet");
         }
 
+        /// <summary>
+        /// A photo of the room view was saved; the camera sets the notice's texts and its Open
+        /// button from contentText, dismissBtnText and openBtnText.
+        /// </summary>
         public void AlertUserSavedScreenShot()
         {
+            LanguageManager.Instance.CurrentView = Enums.ViewsNames.StairsDetailsView;
+            ShowNotice("warnTitleScreenShot", "warnMessageTextScreenShot", "warnButtonTextCloseScreenShot")._buttonOpen.gameObject.SetActive(true);
+            contentText = Translate("warnMessageTextScreenShot");
+            dismissBtnText = Translate("warnButtonTextCloseScreenShot");
+            openBtnText = Translate("warnButtonTextOpenScreenShot");
+        }
+
+        /// <summary>
+        /// The back key: the exit dialog, once, with the texts that every view loads.
+        /// </summary>
+        public void AlertUserExitApplication()
+        {
+            if (exitApplication != null)
+            {
+                return;
+            }
+            gameObject.SetActive(true);
+            exitApplication = Instantiate(notifyExitPrefab, transform).GetComponent<NotifyExitApplication>();
+            exitApplication.title = Translate("exitApplicationText");
+            exitApplication.exitApp = Translate("acceptExitApp");
+            exitApplication.dismissButton = Translate("denyExitApp");
         }
 
         /// <summary>

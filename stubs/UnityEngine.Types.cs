@@ -356,12 +356,18 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
 
-        public Material material { get; set; }
+        private Material[] all = new Material[0];
+
+        public Material material
+        {
+            get { return all.Length > 0 ? all[0] : null; }
+            set { all = value == null ? new Material[0] : new[] { value }; }
+        }
 
         public Material[] materials
         {
-            get { return material == null ? new Material[0] : new[] { material }; }
-            set { material = value.Length > 0 ? value[0] : null; }
+            get { return (Material[])all.Clone(); }
+            set { all = (Material[])value.Clone(); }
         }
     }
 

@@ -111,7 +111,14 @@ namespace UnityEngine.UI
     {
         public Color color { get; set; } = Color.white;
 
-        public Material material { get; set; }
+        private Material assigned;
+
+        /// <summary>The assigned material, else the default one of UI graphics.</summary>
+        public Material material
+        {
+            get { return assigned ?? (assigned = new Material("Default UI Material")); }
+            set { assigned = value; }
+        }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }

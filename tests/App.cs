@@ -89,13 +89,14 @@ public static class App
         return go != null && go.activeInHierarchy;
     }
 
-    /// <summary>The texts of one language and view in the language file, read apart from the program.</summary>
+    /// <summary>The texts of one language and view (null: the texts of every view) in the language file, read apart from the program.</summary>
     public static string LanguageText(string language, string view, string key)
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", "JSON", "Languages.json");
         using (var json = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)))
         {
-            return json.RootElement.GetProperty(language).GetProperty(view).GetProperty(key).GetString();
+            System.Text.Json.JsonElement texts = json.RootElement.GetProperty(language);
+            return (view == null ? texts : texts.GetProperty(view)).GetProperty(key).GetString();
         }
     }
 }

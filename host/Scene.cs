@@ -142,8 +142,9 @@ public static class Scene
         // The quote sheet's total row: its title first, its value fourth.
         var sheet = price.pdfViewer.GetComponent<PdfViewer_Controller>();
         foreach (string cell in new[] { "title", "code", "quantity", "value" }) Child(sheet.totalPDF, cell).AddComponent<Text>();
-        // The room view's camera shows its feed while the room view is open.
+        // The room view's camera shows its feed while the room view is open; it looks at the room from 10 units.
         roots[typeof(MainCameraController)].transform.SetParent(roots[typeof(ERViewController)].transform, false);
+        roots[typeof(MainCameraController)].transform.localPosition = new Vector3(0, 0, -10);
         // The description of the details view lies in its description panel.
         var details = (StairsDetails_ViewController)roots[typeof(StairsDetails_ViewController)];
         roots[typeof(DescriptionContainerStairController)].transform.SetParent(details.DescriptionPanelCustomize.transform, false);

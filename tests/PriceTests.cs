@@ -88,11 +88,13 @@ public class PriceTests
     [Fact]
     public void TheVendorLinksOpenInTheLanguageAndOfflineGiveTheNotice()
     {
-        OpenPrices(true);
-        string printed = App.Do("click PriceView_Controller/searchStoreButton", "click PriceView_Controller/montajeInstructions");
+        App.ModernDetails(1, -1, true);
+        string printed = App.Do("click StairsDetails_ViewController/nextButtonSD", "click PriceView_Controller/searchStoreButton",
+            "click PriceView_Controller/videoButton", "click PriceView_Controller/montajeInstructions");
 
         Assert.Contains("OpenURL http://stairs-vendor.example/revendeurs//?lang=fr", printed);
-        Assert.Contains("OpenURL https://www.stairs-vendor.example/montage/notices-de-montage/nevada/?lang=fr", printed);
+        Assert.Contains("OpenURL https://www.stairs-vendor.example/montage/vid%C3%A9os-de-montage/volcano/?lang=fr", printed);
+        Assert.Contains("OpenURL https://www.stairs-vendor.example/montage/notices-de-montage/alaska/?lang=fr", printed);
 
         OpenPrices(false);
         foreach (string button in new[] { "downloadButton", "searchStoreButton" })

@@ -19,7 +19,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void TheStairStandsInTheRoomWhoseMaterialsChangeAndItMovesTurnsScalesAndResets()
+    public void TheStairStandsInTheRoomWhoseMaterialsChangeAndItMovesScalesTurnsAndResets()
     {
         OpenRoom();
         GameObject stair = FilterHandler.Instance.finalStair.object3d;
@@ -34,6 +34,9 @@ public class RoomTests
         Assert.Same(room.materialsFloor[1], materials[0]);
         Assert.Same(room.materialsWall[2], materials[2]);
         Assert.Same(room.materialWallSprites[2], room.materialWallImage.sprite);
+
+        App.Do("pointer 1160 540", "call ManagerERController CurrentStairController.MoveToMousePosition");
+        Assert.Equal(200 * 10 / (540 / Mathf.Tan(30 * Mathf.Deg2Rad)), stair.transform.localPosition.x, 3);
 
         App.Do("call ManagerERController CurrentStairController.ScaleStair 20", "call ManagerERController CurrentStairController.RotateStair 90");
         Assert.Equal(0.8f, stair.transform.localScale.y, 3);
@@ -55,6 +58,22 @@ public class RoomTests
         OpenRoom(turn);
 
         Assert.Equal(transform, FilterHandler.Instance.finalStair.object3d.transform.parent.name);
+    }
+
+    [Fact]
+    public void AnOutsideStairStandsAtTheOutsideTransform()
+    {
+        const string form = "SpecificationExteriorStair_ViewController/simple/";
+        App.Start();
+        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[0]",
+            "click InsideOutside_ViewController/nextButton",
+            "call SpecificationExteriorStair_ViewController SpecificationExteriorStair_ViewController.OnClickEventsExteriorStairs 0",
+            "type " + form + "lenght 330", "type " + form + "heigthFloorCeiling 270", "type " + form + "lenghtCavity 240", "type " + form + "widthCavity 100",
+            "click SpecificationExteriorStair_ViewController/nextButton", "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]",
+            "click StairsModels_ViewController/nextButtonStair", "click StairsDetails_ViewController/nextButtonSD", "click PriceView_Controller/nextButtonPV");
+
+        Assert.Equal("EASYSTEEL DROIT", FilterHandler.Instance.finalStair.Model);
+        Assert.Same(SceneManager.Instance.outsideTransform, FilterHandler.Instance.finalStair.object3d.transform.parent);
     }
 
     [Fact]

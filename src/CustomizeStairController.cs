@@ -75,25 +75,39 @@ namespace Dalnolor
             OptionsComponents options = stairMaterial.OptionsComponents;
             SupportCustomizeController support = supportCustomize.GetComponent<SupportCustomizeController>();
 
-            foreach (GameObject panel in OptionPanels())
+            // Each panel, whether the material offers it, its start and its reset, in start order.
+            var panels = new List<(GameObject panel, bool offered, System.Action show, System.Action reset)>
             {
-                panel.SetActive(false);
-            }
+                (materialsCustomize.gameObject, true, materialsCustomize.ShowMaterialCustomizeController, materialsCustomize.ResetMaterialDefaultsData),
+                (stepsCustomize.gameObject, parts.HasSteps || options.StairSteps.Count > 0, stepsCustomize.ShowStepsCustomizeController, stepsCustomize.ResetStepDefaultsData),
+                (supportCustomize, parts.StairSupport.IsDefaultSupport, support.ShowSupportCustomizeController, support.ResetSupportDefaultsData),
+                (railingCustomize.gameObject, parts.HasRailing || options.StairRailings.Count > 0, railingCustomize.ShowRailingCustomizeController, railingCustomize.ResetRailingDefaultsData),
+                (palierCustomize.gameObject, options.StairPalier.Count > 0, palierCustomize.ShowPalierCustomizeController, palierCustomize.ResetPalierDefaultsData),
+                (guardPalierCustomize.gameObject, parts.HasGuarPalier || options.StairGuardsPalier.Count > 0, guardPalierCustomize.ShowGuardPalierCustomizeController, guardPalierCustomize.ResetGuardPalierDefaultsData),
+                (guardCustomize.gameObject, parts.HasGuard || options.StairGuards.Count > 0, guardCustomize.ShowGuardCustomizeController, guardCustomize.ResetGuardDefaultsData),
+                (guard100Customize.gameObject, parts.HasGuard100 || options.StairGuard100.Count > 0, guard100Customize.ShowGuard100CustomizeController, guard100Customize.ResetGuard100DefaultsData),
+                (guard120Customize.gameObject, parts.HasGuard120 || options.StairGuard120.Count > 0, guard120Customize.ShowGuard120CustomizeController, guard120Customize.ResetGuard120DefaultsData),
+                (guard200Customize.gameObject, parts.HasGuard200 || options.StairGuard200.Count > 0, guard200Customize.ShowGuard200CustomizeController, guard200Customize.ResetGuard200DefaultsData),
+                (guard320Customize.gameObject, parts.HasGuard320 || options.StairGuard320.Count > 0, guard320Customize.ShowGuard320CustomizeController, guard320Customize.ResetGuard320DefaultsData),
+                (lightCustomize.gameObject, parts.HasLights || options.StairLight.Count > 0, lightCustomize.ShowLightCustomizeController, lightCustomize.ResetLightDefaultsData),
+                (receptorCustomize.gameObject, parts.HasReceptor || options.StairReceptors.Count > 0, receptorCustomize.ShowReceptorCustomizeController, receptorCustomize.ResetReceptorDefaultsData),
+                (smartphoneCustomize.gameObject, parts.HasSmartPhoneModule || options.StairModuleSmartPhone.Count > 0, smartphoneCustomize.ShowSmartPhoneCustomizeController, smartphoneCustomize.ResetSmartPhoneDefaultsData),
+            };
 
-            Offer(materialsCustomize.gameObject, true, materialsCustomize.ShowMaterialCustomizeController, materialsCustomize.ResetMaterialDefaultsData);
-            Offer(stepsCustomize.gameObject, parts.HasSteps || options.StairSteps.Count > 0, stepsCustomize.ShowStepsCustomizeController, stepsCustomize.ResetStepDefaultsData);
-            Offer(supportCustomize, parts.StairSupport.IsDefaultSupport, support.ShowSupportCustomizeController, support.ResetSupportDefaultsData);
-            Offer(railingCustomize.gameObject, parts.HasRailing || options.StairRailings.Count > 0, railingCustomize.ShowRailingCustomizeController, railingCustomize.ResetRailingDefaultsData);
-            Offer(palierCustomize.gameObject, options.StairPalier.Count > 0, palierCustomize.ShowPalierCustomizeController, palierCustomize.ResetPalierDefaultsData);
-            Offer(guardPalierCustomize.gameObject, parts.HasGuarPalier || options.StairGuardsPalier.Count > 0, guardPalierCustomize.ShowGuardPalierCustomizeController, guardPalierCustomize.ResetGuardPalierDefaultsData);
-            Offer(guardCustomize.gameObject, parts.HasGuard || options.StairGuards.Count > 0, guardCustomize.ShowGuardCustomizeController, guardCustomize.ResetGuardDefaultsData);
-            Offer(guard100Customize.gameObject, parts.HasGuard100 || options.StairGuard100.Count > 0, guard100Customize.ShowGuard100CustomizeController, guard100Customize.ResetGuard100DefaultsData);
-            Offer(guard120Customize.gameObject, parts.HasGuard120 || options.StairGuard120.Count > 0, guard120Customize.ShowGuard120CustomizeController, guard120Customize.ResetGuard120DefaultsData);
-            Offer(guard200Customize.gameObject, parts.HasGuard200 || options.StairGuard200.Count > 0, guard200Customize.ShowGuard200CustomizeController, guard200Customize.ResetGuard200DefaultsData);
-            Offer(guard320Customize.gameObject, parts.HasGuard320 || options.StairGuard320.Count > 0, guard320Customize.ShowGuard320CustomizeController, guard320Customize.ResetGuard320DefaultsData);
-            Offer(lightCustomize.gameObject, parts.HasLights || options.StairLight.Count > 0, lightCustomize.ShowLightCustomizeController, lightCustomize.ResetLightDefaultsData);
-            Offer(receptorCustomize.gameObject, parts.HasReceptor || options.StairReceptors.Count > 0, receptorCustomize.ShowReceptorCustomizeController, receptorCustomize.ResetReceptorDefaultsData);
-            Offer(smartphoneCustomize.gameObject, parts.HasSmartPhoneModule || options.StairModuleSmartPhone.Count > 0, smartphoneCustomize.ShowSmartPhoneCustomizeController, smartphoneCustomize.ResetSmartPhoneDefaultsData);
+            // All are hidden first, so that the material panel refreshes none of them when it starts.
+            foreach (var option in panels)
+            {
+                option.panel.SetActive(false);
+            }
+            foreach (var option in panels)
+            {
+                option.panel.SetActive(option.offered);
+                if (option.offered)
+                {
+                    option.show();
+                    resetDefaults.Add(option.reset);
+                }
+            }
         }
 
         /// <summary>
@@ -172,34 +186,6 @@ namespace Dalnolor
             {
                 stairRenderer.material.SetColor("_EmissionColor", isOn ? Color.white : Color.black);
             }
-        }
-
-        private void Offer(GameObject panel, bool offered, System.Action show, System.Action reset)
-        {
-            panel.SetActive(offered);
-            if (offered)
-            {
-                show();
-                resetDefaults.Add(reset);
-            }
-        }
-
-        private IEnumerable<GameObject> OptionPanels()
-        {
-            yield return materialsCustomize.gameObject;
-            yield return stepsCustomize.gameObject;
-            yield return supportCustomize;
-            yield return railingCustomize.gameObject;
-            yield return palierCustomize.gameObject;
-            yield return guardPalierCustomize.gameObject;
-            yield return guardCustomize.gameObject;
-            yield return guard100Customize.gameObject;
-            yield return guard120Customize.gameObject;
-            yield return guard200Customize.gameObject;
-            yield return guard320Customize.gameObject;
-            yield return lightCustomize.gameObject;
-            yield return receptorCustomize.gameObject;
-            yield return smartphoneCustomize.gameObject;
         }
 
         private void ChangeLanguageCustomize()

@@ -40,21 +40,27 @@ public static class App
     }
 
     /// <summary>
-    /// From the welcome view through a modern stair's measures (straight, or turning: 0 left, 1
-    /// right) and the tile-th model, to the details view; returns what that last Next printed.
+    /// From the welcome view (in a language, when given) through a modern stair's measures
+    /// (straight, or turning: 0 left, 1 right) to the list of the models that fit.
     /// </summary>
-    public static string ModernDetails(int tile, int turn = -1, bool online = false)
+    public static void ModernModels(int turn = -1, bool online = false, string language = null)
     {
         string form = "SpecificationsViewController/modernPanel/" + (turn < 0 ? "simple/" : "turnanta/");
         Start(online);
+        if (language != null) Do("click WelcomeViewController/" + language + "Button");
         Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
             "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
             "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel " + (turn < 0 ? 0 : 1));
         if (turn >= 0) Do("call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn " + turn, "type " + form + "width 80");
         Do("type " + form + "lenght 330", "type " + form + "heigthFloorCeiling 270", "type " + form + "lenghtCavity 240",
-            "type " + form + "widthCavity 80", "call SpecificationsViewController SpecificationsViewController.GoToNextScene",
-            "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[" + tile + "]");
-        return Do("click StairsModels_ViewController/nextButtonStair");
+            "type " + form + "widthCavity 80", "call SpecificationsViewController SpecificationsViewController.GoToNextScene");
+    }
+
+    /// <summary>The same, then the tile-th model and Next to its details; returns what that Next printed.</summary>
+    public static string ModernDetails(int tile, int turn = -1, bool online = false, string language = null)
+    {
+        ModernModels(turn, online, language);
+        return Do("click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[" + tile + "]", "click StairsModels_ViewController/nextButtonStair");
     }
 
     static string Capture(Action action)

@@ -5,21 +5,10 @@ using Xunit;
 
 public class BrowseTests
 {
-    static void ModernSimpleModels()
-    {
-        App.Start();
-        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
-            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
-            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 0",
-            "type SpecificationsViewController/modernPanel/simple/lenght 330", "type SpecificationsViewController/modernPanel/simple/heigthFloorCeiling 270",
-            "type SpecificationsViewController/modernPanel/simple/lenghtCavity 240", "type SpecificationsViewController/modernPanel/simple/widthCavity 80",
-            "call SpecificationsViewController SpecificationsViewController.GoToNextScene");
-    }
-
     [Fact]
     public void AModelIsChosenFromTheTilesAndNextLeadsToItsDetails()
     {
-        ModernSimpleModels();
+        App.ModernModels();
         App.Do("click StairsModels_ViewController/nextButtonStair");
         Assert.Equal(App.LanguageText("EN", "StairsModelView", "warnMessage"), Shown.Notice());
 
@@ -33,7 +22,7 @@ public class BrowseTests
     [Fact]
     public void BackFromTheModelsReturnsToTheMeasuresOfTheFamily()
     {
-        ModernSimpleModels();
+        App.ModernModels();
 
         App.Do("click StairsModels_ViewController/backButtonStair");
 

@@ -187,15 +187,7 @@ public class DetailsTests
     [Fact]
     public void InfoShowsTheAttributesOfTheStairInTheLanguage()
     {
-        App.Start();
-        App.Do("click WelcomeViewController/FRButton");
-        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
-            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
-            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 0",
-            "type SpecificationsViewController/modernPanel/simple/lenght 330", "type SpecificationsViewController/modernPanel/simple/heigthFloorCeiling 270",
-            "type SpecificationsViewController/modernPanel/simple/lenghtCavity 240", "type SpecificationsViewController/modernPanel/simple/widthCavity 80",
-            "call SpecificationsViewController SpecificationsViewController.GoToNextScene",
-            "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[1]", "click StairsModels_ViewController/nextButtonStair");
+        App.ModernDetails(1, -1, false, "FR");
         Assert.False(App.Active("StairsDetails_ViewController/DescriptionPanelCustomize"));
 
         App.Do("click StairsDetails_ViewController/editPanel", "click StairsDetails_ViewController/infoPanel");

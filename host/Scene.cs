@@ -148,6 +148,8 @@ public static class Scene
         // The description of the details view lies in its description panel.
         var details = (StairsDetails_ViewController)roots[typeof(StairsDetails_ViewController)];
         roots[typeof(DescriptionContainerStairController)].transform.SetParent(details.DescriptionPanelCustomize.transform, false);
+        // The stair is built and put back under the details view's preview object, hidden with it.
+        ((SceneManager)roots[typeof(SceneManager)]).previewTransform = details.parentForFinalStair.transform;
     }
 
     /// <summary>Objects that the scene holds hidden until the code shows them.</summary>

@@ -76,13 +76,13 @@ public class ClasicTurnanta_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Only UNDEFINED and RIGHT are handled; any other turn value leaves the current sprites as
+    /// Only LEFT and RIGHT are handled; any other turn value leaves the current sprites as
     /// they are. Index 1 of higlightedImageLeftRight marks the selected arrow and index 0 the
     /// unselected one.
     /// </summary>
     public void ActivateLeftOrRightArrowStairTurn()
     {
-        if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.UNDEFINED)
+        if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
         {
             turnantaLeft.GetComponent<Image>().sprite = higlightedImageLeftRight[1];
             turnantaRight.GetComponent<Image>().sprite = higlightedImageLeftRight[0];

@@ -60,9 +60,9 @@ namespace Dalnolor
         private readonly List<System.Action> resetDefaults = new List<System.Action>();
 
         /// <summary>
-        /// Starts the option panels for the final stair. The material panel goes first, because it
-        /// rebuilds the stair and the other panels add their parts to it; the support panel goes
-        /// before the railing, which decides whether the support stays.
+        /// Starts the option panels for the final stair. The material panel and then the landing
+        /// panel go first, because both rebuild the stair and the other panels add their parts to
+        /// it; the support panel goes before the railing, which decides whether the support stays.
         /// </summary>
         public void ShowCustomize()
         {
@@ -79,10 +79,10 @@ namespace Dalnolor
             var panels = new List<(GameObject panel, bool offered, System.Action show, System.Action reset)>
             {
                 (materialsCustomize.gameObject, true, materialsCustomize.ShowMaterialCustomizeController, materialsCustomize.ResetMaterialDefaultsData),
+                (palierCustomize.gameObject, options.StairPalier.Count > 0, palierCustomize.ShowPalierCustomizeController, palierCustomize.ResetPalierDefaultsData),
                 (stepsCustomize.gameObject, parts.HasSteps || options.StairSteps.Count > 0, stepsCustomize.ShowStepsCustomizeController, stepsCustomize.ResetStepDefaultsData),
                 (supportCustomize, parts.StairSupport.IsDefaultSupport, support.ShowSupportCustomizeController, support.ResetSupportDefaultsData),
                 (railingCustomize.gameObject, parts.HasRailing || options.StairRailings.Count > 0, railingCustomize.ShowRailingCustomizeController, railingCustomize.ResetRailingDefaultsData),
-                (palierCustomize.gameObject, options.StairPalier.Count > 0, palierCustomize.ShowPalierCustomizeController, palierCustomize.ResetPalierDefaultsData),
                 (guardPalierCustomize.gameObject, parts.HasGuarPalier || options.StairGuardsPalier.Count > 0, guardPalierCustomize.ShowGuardPalierCustomizeController, guardPalierCustomize.ResetGuardPalierDefaultsData),
                 (guardCustomize.gameObject, parts.HasGuard || options.StairGuards.Count > 0, guardCustomize.ShowGuardCustomizeController, guardCustomize.ResetGuardDefaultsData),
                 (guard100Customize.gameObject, parts.HasGuard100 || options.StairGuard100.Count > 0, guard100Customize.ShowGuard100CustomizeController, guard100Customize.ResetGuard100DefaultsData),
@@ -117,6 +117,8 @@ namespace Dalnolor
         public void ShowCustomizeSetActive()
         {
             GUIManagerViewController.StairsDetailsViewController.DescriptionPanelCustomize.SetActive(false);
+            FreeLookCam.Instance.IsCameraMovingRotate = true;
+            FreeLookCam.Instance.RotateObject = true;
             this.ShowCustomize();
         }
 

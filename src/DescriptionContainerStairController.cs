@@ -93,11 +93,13 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// The Info button: the description panel shows over the stair.
+        /// The Info button: the description panel shows over the stair, which holds still under it.
         /// </summary>
         public void ShowDescription()
         {
             GUIManagerViewController.StairsDetailsViewController.DescriptionPanelCustomize.SetActive(true);
+            FreeLookCam.Instance.IsCameraMovingRotate = false;
+            FreeLookCam.Instance.RotateObject = false;
         }
 
         public void DestroyAllGameObjPanels()

@@ -79,12 +79,12 @@ public class ModernTurnanta_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// UNDEFINED shows the left-turn sprites at index 0 of left_rightStairs and RIGHT shows index
+    /// LEFT shows the left-turn sprites at index 0 of left_rightStairs and RIGHT shows index
     /// 1; other turn values leave the sprites unchanged.
     /// </summary>
     public void ActivateLeftOrRightArrowStairTurn()
     {
-        if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.UNDEFINED)
+        if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
         {
                // Button.image is the button's target graphic, so the arrow sprite changes without
                // a GetComponent lookup.

@@ -594,7 +594,9 @@ namespace UnityEngine
             if (ReferenceEquals(obj, null) || obj.destroyed) return;
             if (obj is GameObject go)
             {
-                if (go.activeInHierarchy) ActivationChanged(go, true);
+                var behaviours = new List<MonoBehaviour>();
+                CollectAll(go, behaviours);
+                foreach (MonoBehaviour b in behaviours.Where(Live)) Sleep(b);
                 MarkDestroyed(go);
                 if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
             }

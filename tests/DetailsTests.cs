@@ -36,6 +36,7 @@ public class DetailsTests
         Assert.Equal("00_stair_beech(Clone)", stair.name);
         Assert.Contains(Parts().StairStep.StepsPrefab.name + "(Clone)", PartsIn3D());
         Assert.Contains(Parts().StairRailing.RailingPrefab.name + "(Clone)", PartsIn3D());
+        Assert.Equal(2, PartsIn3D().Count);
         Transform camera = FreeLookCam.Instance.transform;
         Assert.Equal(FreeLookCam.Instance.m_Distance, (camera.position - stair.transform.position).magnitude, 3);
         Assert.False(App.Active(Panels.TrimEnd('/')));
@@ -47,15 +48,27 @@ public class DetailsTests
         Assert.Empty(Shown.Under("StairsDetails_ViewController/DescriptionPanelCustomize/DescriptionContainerStairController/contentPanels"));
     }
 
+    [Fact]
+    public void BackFromThePriceViewPutsTheStairUnderThePreviewWhichNextHides()
+    {
+        App.ModernDetails(0);
+        App.Do("click StairsDetails_ViewController/nextButtonSD", "click PriceView_Controller/backButtonPV", "click StairsDetails_ViewController/nextButtonSD");
+
+        GameObject stair = FilterHandler.Instance.finalStair.object3d;
+        Assert.Same(App.Object("StairsDetails_ViewController/parentForFinalStair").transform, stair.transform.parent);
+        Assert.False(stair.activeInHierarchy);
+    }
+
     [Theory]
     [InlineData(0, -1f)]
     [InlineData(1, 1f)]
-    public void ALeftTurnIsTheStairMirrored(int turn, float scaleX)
+    public void ATurningStairHasItsStepsRailingAndLandingGuardAndALeftTurnIsMirrored(int turn, float scaleX)
     {
         App.ModernDetails(0, turn);
 
         Assert.Equal("NEVADA TOURNANT", FilterHandler.Instance.finalStair.Model);
         Assert.Equal(scaleX, FilterHandler.Instance.finalStair.object3d.transform.localScale.x);
+        Assert.Equal(3, PartsIn3D().Count);
     }
 
     [Fact]
@@ -71,6 +84,23 @@ public class DetailsTests
 
         Assert.Equal(20f, FreeLookCam.Instance.m_LookAngle, 3);
         Assert.Equal(5.5f, FreeLookCam.Instance.m_Distance, 3);
+    }
+
+    [Fact]
+    public void TheCameraHoldsStillUnderTheDescriptionAndTheExitDialogAndTurnsAfterThem()
+    {
+        App.ModernDetails(0);
+        App.Do("click StairsDetails_ViewController/infoPanel", "pointer 100 100", "pointer 200 100");
+        Assert.Equal(0f, FreeLookCam.Instance.m_LookAngle, 3);
+
+        App.Do("click StairsDetails_ViewController/editPanel", "pointer 300 100");
+        Assert.Equal(20f, FreeLookCam.Instance.m_LookAngle, 3);
+
+        App.Do("key Escape", "pointer 400 100");
+        Assert.Equal(20f, FreeLookCam.Instance.m_LookAngle, 3);
+
+        App.Do("click NotificationCenter/notifyExitPrefab(Clone)/dismissPanelButton", "pointer 500 100");
+        Assert.Equal(40f, FreeLookCam.Instance.m_LookAngle, 3);
     }
 
     [Fact]

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Dalnolor;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MeasuresTests
@@ -58,5 +60,35 @@ public class MeasuresTests
         Measure(Outside, "330", "270", "240", "100", "click SpecificationExteriorStair_ViewController/nextButton");
 
         Assert.Equal(new List<string> { "EASYSTEEL" }, Shown.Models());
+    }
+
+    [Theory]
+    [InlineData("0", "modernPanel ModernController")]
+    [InlineData("1", "classicPanel ClasicController")]
+    public void TheChosenTurnHighlightsItsArrowAndPicture(string family, string panel)
+    {
+        App.Start();
+        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
+            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg" + family + "_" + family,
+            "click FamilyModelsViewController/nextButton");
+        if (family == "1") App.Do("call SpecificationsViewController/classicPanel ClasicController.SelectTypeOfStair 1", "call SpecificationsViewController SpecificationsViewController.GoToNextScene");
+        App.Do("call SpecificationsViewController/" + panel + ".OnClickEventsStairsModel 1",
+            "call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn 1", "call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn 0");
+
+        Sprite[] arrows, pictures;
+        Button left;
+        Image picture;
+        if (family == "0")
+        {
+            ModernTurnanta_Controller modern = ModernTurnanta_Controller.Instance;
+            (arrows, pictures, left, picture) = (modern.higlightedImageLeftRight, modern.left_rightStairs, modern.turnantaLeft, modern.stairTurnantaModelImage);
+        }
+        else
+        {
+            ClasicTurnanta_Controller classic = ClasicTurnanta_Controller.Instance;
+            (arrows, pictures, left, picture) = (classic.higlightedImageLeftRight, classic.left_rightStairs, classic.turnantaLeft, classic.GetComponent<Image>());
+        }
+        Assert.Same(arrows[1], left.image.sprite);
+        Assert.Same(pictures[0], picture.sprite);
     }
 }

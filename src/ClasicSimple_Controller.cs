@@ -123,8 +123,7 @@ namespace Dalnolor{
                 //Show Stair Models View
 
                 bool classicWithRailing = ClasicController.InstanceClassicController.classicWithRailing;
-                // double.Parse uses the current culture and throws on non-numeric text;
-                // CheckInputValidity parses the same text, so bad text throws there first.
+                // CheckInputValidity has parsed the same text in the same culture, so these parses succeed.
                 FilterHandler.Instance.FilterClassic(classicWithRailing, Enums.StairType.SIMPLE, double.Parse(lenght.text), 0, double.Parse(heigthFloorCeiling.text), double.Parse(lenghtCavity.text), double.Parse(widthCavity.text));
 
                 //Verify if exist a stair to show 
@@ -164,7 +163,6 @@ namespace Dalnolor{
         /// <returns></returns>
         public bool CheckInputValidity(InputField input)
         {
-            // Only an exactly empty string is caught; whitespace reaches double.Parse and throws.
             if (input.text == string.Empty)
             {
                 NotificationCenter.Instance.EnterSpecificationsNotificationUser();
@@ -172,10 +170,10 @@ namespace Dalnolor{
             }
             else
             {
-                double inputText = double.Parse(input.text);
-                // The accepted range is 0 < value <= 9999; for example 9999 passes and 10000 or -5
-                // raise the zero warning.
-                if (inputText == 0 || inputText < 0 || inputText > 9999)
+                double inputText;
+                // The accepted range is 0 < value <= 9999; for example 9999 passes and 10000, -5 or
+                // text that is not a number raise the zero warning.
+                if (!double.TryParse(input.text, out inputText) || inputText == 0 || inputText < 0 || inputText > 9999)
                 {
                     //alert pop up notification
                     NotificationCenter.Instance.ZeroNotificationUser();

@@ -192,8 +192,8 @@ public class ClasicTurnanta_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Valid means non-empty and in (0, 9999]. Text that isn't a number makes double.Parse throw
-    /// instead of returning false.
+    /// Valid means non-empty and in (0, 9999]. Text that isn't a number shows the number notice
+    /// and returns false.
     /// </summary>
     public bool CheckInputValidity(InputField input)
     {
@@ -204,9 +204,8 @@ public class ClasicTurnanta_Controller : MonoBehaviour
             NotificationCenter.Instance.EnterSpecificationsNotificationUser();
             return false;
         }
-        doubleContent = double.Parse(input.text);
         // The == 0 test is already covered by <= 0; NaN fails all three comparisons and so passes.
-        if (doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
+        if (!double.TryParse(input.text, out doubleContent) || doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
         {
             NotificationCenter.Instance.ZeroNotificationUser();
             return false;

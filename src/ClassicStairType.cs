@@ -21,10 +21,10 @@ namespace Dalnolor
         /// <param name="eventData"></param>
         public void OnPointerDown(PointerEventData eventData)
         {
-            // Adds a click listener on every pointer down, so repeated presses pile up listeners
-            // and each click calls SelectTypeOfStair once per listener added.
+            // Each pointer down replaces the click listener, so a click calls SelectTypeOfStair once.
             if (GUIManagerViewController.SpecsViewController.classicPanel != null)
             {
+                gameObject.GetComponent<UnityEngine.UI.Button>().onClick.RemoveAllListeners();
                 // We add a listener(version 5.6) so we can get the panel Id and we can access different stair types
                 gameObject.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ClasicController.InstanceClassicController.SelectTypeOfStair(this.panelIdClicked));
             }

@@ -118,8 +118,8 @@ public class LoftLaddersController : MonoBehaviour
     }
 
     /// <summary>
-    /// Same rules as the other panels: non-empty and in (0, 9999]. Non-numeric text throws in
-    /// double.Parse.
+    /// Same rules as the other panels: non-empty and in (0, 9999]. Non-numeric text shows the
+    /// number notice.
     /// </summary>
     private bool CheckInputValidity(InputField input)
     {
@@ -130,8 +130,7 @@ public class LoftLaddersController : MonoBehaviour
             NotificationCenter.Instance.EnterSpecificationsNotificationUser();
             return false;
         }
-        doubleContent = double.Parse(input.text);
-        if (doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
+        if (!double.TryParse(input.text, out doubleContent) || doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
         {
             NotificationCenter.Instance.ZeroNotificationUser();
             return false;

@@ -140,7 +140,7 @@ public class ModernSimple_Controller : MonoBehaviour
     }
     /// <summary>
     /// Accepts values in (0, 9999]. Empty text triggers the enter-specifications notice;
-    /// non-numeric text throws in double.Parse.
+    /// non-numeric text the number notice.
     /// </summary>
     public bool CheckInputValidity(InputField input)
     {
@@ -151,10 +151,9 @@ public class ModernSimple_Controller : MonoBehaviour
             NotificationCenter.Instance.EnterSpecificationsNotificationUser();
             return false;
         }
-        doubleContent = double.Parse(input.text);
         // Uses < 0 where the other panels use <= 0; together with == 0 the accepted range is the
         // same.
-        if (doubleContent == 0 || doubleContent < 0 || doubleContent > 9999)
+        if (!double.TryParse(input.text, out doubleContent) || doubleContent == 0 || doubleContent < 0 || doubleContent > 9999)
         {
             NotificationCenter.Instance.ZeroNotificationUser();
             return false;

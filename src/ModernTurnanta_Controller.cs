@@ -178,7 +178,7 @@ public class ModernTurnanta_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Range (0, 9999]. double.Parse throws on non-numeric text rather than returning false.
+    /// Range (0, 9999]. Non-numeric text shows the number notice and returns false.
     /// </summary>
     public bool CheckInputValidity(InputField input)
     {
@@ -189,8 +189,7 @@ public class ModernTurnanta_Controller : MonoBehaviour
             NotificationCenter.Instance.EnterSpecificationsNotificationUser();
             return false;
         }
-        doubleContent = double.Parse(input.text);
-        if (doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
+        if (!double.TryParse(input.text, out doubleContent) || doubleContent == 0 || doubleContent <= 0 || doubleContent > 9999)
         {
             NotificationCenter.Instance.ZeroNotificationUser();
             return false;

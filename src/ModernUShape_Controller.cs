@@ -70,17 +70,14 @@ namespace Dalnolor
 
         public void ActivateInputField()
         {
-            // Only one stair length field is shown, chosen by turn direction: a RIGHT turn shows
-            // lengthLeft, a LEFT turn shows lengthRight.
-            lengthLeft.gameObject.SetActive(GUIManagerViewController.SpecsViewController.StairTurn ==
-                                            Enums.StairTurned.RIGHT);
-            lengthRight.gameObject.SetActive(GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT);
+            // Both flights and both sides of the opening are asked for, whatever the turn: the
+            // filter checks all of them.
+            lengthLeft.gameObject.SetActive(true);
+            lengthRight.gameObject.SetActive(true);
             heigthFloorCeiling.gameObject.SetActive(true);
             width.gameObject.SetActive(true);
-            // The stairwell length fields follow the opposite pairing to the stair lengths: LEFT
-            // shows the left opening field, RIGHT the right one.
-            lenghtLeftCavity.gameObject.SetActive(GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT);
-            lenghtRightCavity.gameObject.SetActive(GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT);
+            lenghtLeftCavity.gameObject.SetActive(true);
+            lenghtRightCavity.gameObject.SetActive(true);
             widthCavity.gameObject.SetActive(true);
 
             turnantaLeft.interactable = true;
@@ -109,8 +106,7 @@ namespace Dalnolor
                 stairUShapeModelImage.sprite = left_rightStairs[1];
             }
 
-            // Runs even when StairTurn is neither LEFT nor RIGHT; then both length fields and both
-            // opening fields stay hidden.
+            // Runs even when StairTurn is neither LEFT nor RIGHT.
             ActivateInputField();
         }
 
@@ -145,8 +141,7 @@ namespace Dalnolor
         #region FilteringMethods
 
         /// <summary>
-        /// All seven fields are checked, including the ones hidden for the current turn direction,
-        /// so the hidden fields must hold valid values for filtering to go ahead.
+        /// All seven fields are checked, so each must hold a valid value for filtering to go ahead.
         /// </summary>
         public void FiltredUShapeByValuesStairModels()
         {
@@ -214,11 +209,10 @@ namespace Dalnolor
                 return false;
             }
 
-            // double.Parse uses the current culture and throws on text that isn't numeric, so a
-            // non-numeric entry ends with an exception instead of a notification.
-            double valueUser = double.Parse(input.text);
+            // TryParse uses the current culture; text that isn't numeric gets the number notice.
+            double valueUser;
 
-            if (valueUser == 0 || valueUser <= 0 || valueUser > 9999)
+            if (!double.TryParse(input.text, out valueUser) || valueUser == 0 || valueUser <= 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

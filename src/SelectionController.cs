@@ -20,9 +20,9 @@ namespace Dalnolor
             if (GUIManagerViewController.InsideOutSideController != null)
             {
 
-                // This adds a new onClick listener on every pointer-down, so listeners pile up.
-                // After n presses a click calls OnClickEvents n times. It also relies on a Button
-                // component being present on the same object.
+                // Each pointer-down replaces the onClick listener, so a click calls OnClickEvents
+                // once. It relies on a Button component being present on the same object.
+                gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
                 gameObject.GetComponent<Button>().onClick.AddListener(() => GUIManagerViewController.InsideOutSideController.OnClickEvents((Enums.InsideOutside)panelIdClicked));
 
 

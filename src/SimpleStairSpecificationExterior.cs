@@ -125,7 +125,7 @@ namespace Dalnolor
         }
         /// <summary>
         /// Same rules as the other screens: empty gives one notice, and a value of 0 or less, or
-        /// above 9999, gives the zero notice. Non-numeric text throws from double.Parse.
+        /// above 9999, or non-numeric text, gives the zero notice.
         /// </summary>
         public bool CheckInputValidity(InputField input)
         {
@@ -134,7 +134,7 @@ namespace Dalnolor
                 NotificationCenter.Instance.EnterSpecificationsNotificationUser();
                 return false;
             }
-            else if (double.Parse(input.text) == 0 || double.Parse(input.text) < 0 || double.Parse(input.text) > 9999)
+            else if (!double.TryParse(input.text, out double valueUser) || valueUser == 0 || valueUser < 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

@@ -123,7 +123,7 @@ namespace Dalnolor
 
         /// <summary>
         /// Accepts values in (0, 9999]; empty text shows one notification and out-of-range values
-        /// another. Non-numeric text makes double.Parse throw.
+        /// another, as does non-numeric text.
         /// </summary>
         private bool CheckInputValidity(InputField input)
         {
@@ -133,9 +133,9 @@ namespace Dalnolor
                 return false;
             }
 
-            double valueUser = double.Parse(input.text);
+            double valueUser;
 
-            if (valueUser == 0 || valueUser <= 0 || valueUser > 9999)
+            if (!double.TryParse(input.text, out valueUser) || valueUser == 0 || valueUser <= 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

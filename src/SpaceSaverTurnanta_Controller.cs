@@ -176,9 +176,9 @@ namespace Dalnolor
                 return false;
             }
 
-            double valueUser = double.Parse(input.text);
+            double valueUser;
 
-            if (valueUser == 0 || valueUser <= 0 || valueUser > 9999)
+            if (!double.TryParse(input.text, out valueUser) || valueUser == 0 || valueUser <= 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

@@ -373,6 +373,7 @@ namespace Dalnolor
         public void HideStairPanelClassicView()
         {
             ClasicController.InstanceClassicController.TypeStair.SetActive(false);
+            classicPanel.SetActive(false);
             ClasicController.InstanceClassicController.ResetPositionModerClasicSimpleAndTurnanta();
             // Turns this view off through the shared manager reference, which is expected to be
             // this same component.

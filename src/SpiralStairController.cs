@@ -114,7 +114,7 @@ namespace Dalnolor
         /// <summary>
         /// Empty text gives the "enter specifications" notice. Values that are not positive or are
         /// above 9999 give the zero notice. For example, 0, -5 and 10000 are rejected and 9999 is
-        /// accepted. Text that is not numeric makes double.Parse throw instead of returning false.
+        /// accepted. Text that is not numeric gives the zero notice too.
         /// </summary>
         private bool CheckInputValidity(InputField input)
         {
@@ -123,7 +123,7 @@ namespace Dalnolor
                 NotificationCenter.Instance.EnterSpecificationsNotificationUser();
                 return false;
             }
-            else if (double.Parse(input.text) == 0 || double.Parse(input.text) <= 0 || double.Parse(input.text) > 9999)
+            else if (!double.TryParse(input.text, out double valueUser) || valueUser == 0 || valueUser <= 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

@@ -148,7 +148,7 @@ namespace Dalnolor
         }
         /// <summary>
         /// Accepts values above 0 and up to 9999. Empty text and out-of-range values each show
-        /// their own notice and return false. Unparsable text throws.
+        /// their own notice and return false; unparsable text gives the out-of-range notice.
         /// </summary>
         public bool CheckInputValidity(InputField input)
         {
@@ -157,7 +157,7 @@ namespace Dalnolor
                 NotificationCenter.Instance.EnterSpecificationsNotificationUser();
                 return false;
             }
-            else if (double.Parse(input.text) == 0 || double.Parse(input.text) < 0 || double.Parse(input.text) > 9999)
+            else if (!double.TryParse(input.text, out double valueUser) || valueUser == 0 || valueUser < 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

@@ -120,9 +120,7 @@ namespace Dalnolor
             if (modelGameObjectImage == null)
                 return;
 
-            // The counter is a byte. With more than 255 images it wraps to 0 and the loop never
-            // ends.
-            for (byte i = 0; i < modelGameObjectImage.Length; i++)
+            for (int i = 0; i < modelGameObjectImage.Length; i++)
             {
                 Destroy(modelGameObjectImage[i]);
             }

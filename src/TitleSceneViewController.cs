@@ -150,8 +150,8 @@ namespace Dalnolor
         {
             dragging = true;
 
-            // get touch position
-            firstPressPosition = new Vector2(Input.touches[0].position.x, Input.touches[0].position.y);
+            // get pointer position, from the same source as StopDragA
+            firstPressPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         }
 
         public void StopDragA()

@@ -165,8 +165,8 @@ namespace Dalnolor
         }
         /// <summary>
         /// Accepts values above 0 and up to 9999. For example, 0.5 passes and 10000 fails. Empty
-        /// text and out-of-range values show different notices. Non-numeric input throws from
-        /// double.Parse.
+        /// text and out-of-range values show different notices; non-numeric input shows the
+        /// out-of-range one.
         /// </summary>
         public bool CheckInputValidity(InputField input)
         {
@@ -175,7 +175,7 @@ namespace Dalnolor
                 NotificationCenter.Instance.EnterSpecificationsNotificationUser();
                 return false;
             }
-            else if (double.Parse(input.text) == 0 || double.Parse(input.text) < 0 || double.Parse(input.text) > 9999)
+            else if (!double.TryParse(input.text, out double valueUser) || valueUser == 0 || valueUser < 0 || valueUser > 9999)
             {
                 NotificationCenter.Instance.ZeroNotificationUser();
                 return false;

@@ -15,7 +15,7 @@ public class WebGLBuildController : MonoBehaviour
         nextButton.interactable = true;
         // The Color components run from 0 to 1, so 255 clamps to opaque white.
         nextButton.gameObject.GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
-        nextButton.GetComponentInChildren<Text>().gameObject.SetActive(true);
+        nextButton.GetComponentInChildren<Text>(true).gameObject.SetActive(true);
         ERTextGameObject.SetActive(true);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Dalnolor;
 using UnityEngine;
 using UnityEngine.UI;
@@ -47,6 +48,51 @@ public class MeasuresTests
 
         Assert.Equal(App.LanguageText("EN", "SpecificationView", message), Shown.Notice());
         Assert.False(App.Active("StairsModels_ViewController"));
+    }
+
+    const string Indoor = "call SpecificationsViewController SpecificationsViewController.GoToNextScene";
+    const string Outdoor = "click SpecificationExteriorStair_ViewController/nextButton";
+
+    [Theory]
+    [InlineData(new[] { "1", "call SpecificationsViewController/classicPanel ClasicController.SelectTypeOfStair 1", Indoor,
+        "call SpecificationsViewController/classicPanel ClasicController.OnClickEventsStairsModel 0" }, "SpecificationsViewController/classicPanel/", Indoor)]
+    [InlineData(new[] { "2", "call SpecificationsViewController/spaceSaverPanel SpaceSaverController.OnClickEventsStairsModelSP 0" }, "SpecificationsViewController/spaceSaverPanel/", Indoor)]
+    [InlineData(new[] { "2", "call SpecificationsViewController/spaceSaverPanel SpaceSaverController.OnClickEventsStairsModelSP 1" }, "SpecificationsViewController/spaceSaverPanel/", Indoor)]
+    [InlineData(new[] { "3" }, "SpecificationsViewController/spiralPanel/", Indoor)]
+    [InlineData(new[] { "outside", "call SpecificationExteriorStair_ViewController SpecificationExteriorStair_ViewController.OnClickEventsExteriorStairs 2" },
+        "SpecificationExteriorStair_ViewController/spiral/", Outdoor)]
+    public void AMeasureThatIsNotANumberGivesTheNumberNotice(string[] open, string form, string next)
+    {
+        App.Start();
+        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[" + (open[0] == "outside" ? 0 : 1) + "]",
+            "click InsideOutside_ViewController/nextButton");
+        if (open[0] != "outside") App.Do("click FamilyModelsViewController/contentView/Image_tempImg" + open[0] + "_" + open[0], "click FamilyModelsViewController/nextButton");
+        App.Do(open.Skip(1).ToArray());
+
+        foreach (string line in Scene.Show().Where(line => line.StartsWith(form) && line.EndsWith(": []")))
+            App.Do("type " + line.Substring(0, line.IndexOf(": ")) + " -");
+        string printed = App.Do(next);
+
+        Assert.DoesNotContain("! ", printed);
+        Assert.Equal(App.LanguageText("EN", "SpecificationView", "warnMessageNumber"), Shown.Notice());
+        Assert.False(App.Active("StairsModels_ViewController"));
+    }
+
+    [Fact]
+    public void AUShapedStairAsksForBothFlightsAndBothOpeningSides()
+    {
+        const string UShape = "SpecificationsViewController/modernPanel/uShape/";
+        App.Start();
+        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
+            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
+            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 2");
+
+        string printed = App.Do("type " + UShape + "lengthLeft 150", "type " + UShape + "lengthRight 150", "type " + UShape + "width 80",
+            "type " + UShape + "heigthFloorCeiling 270", "type " + UShape + "lenghtLeftCavity 120", "type " + UShape + "lenghtRightCavity 120",
+            "type " + UShape + "widthCavity 80", Indoor);
+
+        Assert.DoesNotContain("! ", printed);
+        Assert.Single(Shown.Models());
     }
 
     [Fact]

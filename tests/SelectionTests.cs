@@ -41,4 +41,22 @@ public class SelectionTests
         Assert.True(App.Active("SpecificationsViewController/modernPanel"));
         Assert.False(App.Active("SpecificationsViewController/classicPanel"));
     }
+
+    [Fact]
+    public void BackFromTheClassicRailingChoiceLeavesNoClassicPanelUnderTheNextFamily()
+    {
+        App.Start();
+        App.Do("click WelcomeViewController/nextButtonWE", "click " + Tile + "[1]", "click InsideOutside_ViewController/nextButton");
+        for (int visit = 0; visit < 2; visit++)
+        {
+            App.Do("click FamilyModelsViewController/contentView/Image_tempImg1_1", "click FamilyModelsViewController/nextButton",
+                "click SpecificationsViewController/backButton");
+            Assert.True(App.Active("FamilyModelsViewController"));
+        }
+
+        App.Do("click FamilyModelsViewController/contentView/Image_tempImg0_0", "click FamilyModelsViewController/nextButton");
+
+        Assert.True(App.Active("SpecificationsViewController/modernPanel"));
+        Assert.False(App.Active("SpecificationsViewController/classicPanel"));
+    }
 }

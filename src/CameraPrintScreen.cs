@@ -57,6 +57,7 @@ public class CameraPrintScreen : MonoBehaviour
         RenderTexture.active = null; // added to avoid errors
         Destroy(rt);
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
 
         // Here we will submit the score or upload the image in our case
         WWWForm form = new WWWForm();
@@ -84,6 +85,7 @@ public class CameraPrintScreen : MonoBehaviour
         yield return www;
 
         string openUrl = (www.text ?? string.Empty).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
+        www.Dispose();
         Uri openUri;
         // Only absolute http or https addresses reach the browser call.
         if (Uri.TryCreate(openUrl, UriKind.Absolute, out openUri)

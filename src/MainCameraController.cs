@@ -261,6 +261,7 @@ namespace Dalnolor
             // The gallery save uses its own name, and the folder path built earlier is not written
             // to.
             NativeGallery.SaveImageToGallery(imageOverview, Application.productName + " Captures", name, null);
+            Destroy(imageOverview);
 
             NotificationCenter.Instance.AlertUserSavedScreenShot();
 

@@ -30,7 +30,7 @@ namespace Dalnolor
 
         private GameObject tempTotal;
 
-        private int totalPrice;
+        private float totalPrice;
 
 
         private void Start()
@@ -111,8 +111,10 @@ namespace Dalnolor
             //adicionar preco total
             for (int i = 0; i < GUIManagerViewController.PriceViewController.customizePriceList.Count; i++)
             {
-                // Each price is cut to an int before adding, so 10.6 and 5.7 give 15, not 16.
-                totalPrice += (int)GUIManagerViewController.PriceViewController.customizePriceList[i];
+                // Each price counts its row's quantity times, an empty quantity as 1, as in the
+                // price view's total; prices keep their cents, so 10.6 and 5.7 give 16.3.
+                string quantity = prices[i].GetComponentInChildren<InputField>().text;
+                totalPrice += (string.IsNullOrEmpty(quantity) ? 1 : int.Parse(quantity)) * GUIManagerViewController.PriceViewController.customizePriceList[i];
             }
 
             tempTotal.transform.GetChild(0).GetComponentInChildren<Text>().text = GUIManagerViewController.PriceViewController.totalText.text;

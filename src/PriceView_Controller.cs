@@ -756,6 +756,7 @@ namespace Dalnolor
             Destroy(stairRenderTexture);
 
             bytes = stairScreenShot.EncodeToPNG();
+            Destroy(stairScreenShot);
 
             targetToLookAt.gameObject.SetActive(false);
             printScreenCamera.enabled = false;
@@ -995,8 +996,8 @@ namespace Dalnolor
             {
                 { "stairSimple", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimple},
                 { "stairSimpleSecoundComponent", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimpleSecoundComponent},
-                { "stairLeft", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT },
-                { "stairRight", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT },
+                { "stairLeft", (currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT },
+                { "stairRight", (currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT },
                 { "soclu" , currentStairComponent.IsFinalStairWithSocle},
                 { "steps" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasSteps},
                 { "extraStep" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasExtraStep},
@@ -1043,8 +1044,9 @@ namespace Dalnolor
                 return;
             }
 
-            // The template prefab is edited in place before it is cloned. A field whose flag is
-            // false keeps whatever text the previous row left there.
+            // The template prefab is edited in place before it is cloned, so its fields are
+            // emptied first: a field whose flag is false stays empty.
+            textOfPrefab[0].text = textOfPrefab[1].text = textOfPrefab[2].text = string.Empty;
             if (searchStoreInfo.HasStairArticleCode)
             {
                 textOfPrefab[0].text = (searchStoreInfo.ArticoleCode.ToString());
@@ -1178,6 +1180,7 @@ namespace Dalnolor
             Destroy(rt);
 
             bytes = screenShot.EncodeToPNG();
+            Destroy(screenShot);
 
             targetToLookAt.gameObject.SetActive(false);
             printScreenCamera.enabled = false;
@@ -1197,6 +1200,7 @@ namespace Dalnolor
                 string url = "http://configurator.stairs-vendor.example/" + www.text;
                 Application.OpenURL(url);
             }
+            www.Dispose();
         }
 
         private void RedirectToDalnolorSite()

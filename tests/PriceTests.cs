@@ -16,6 +16,15 @@ public class PriceTests
         return App.Do("click StairsDetails_ViewController/nextButtonSD");
     }
 
+    /// <summary>The first page of the quote PDF whose link the download opened.</summary>
+    static string QuotePage(string printed)
+    {
+        string link = printed.Split('\n').Single(line => line.StartsWith("OpenURL ")).Substring("OpenURL ".Length).Trim();
+        Assert.StartsWith("http://configurator.stairs-vendor.example/apipdf/public/pdf/", link);
+        byte[] pdf = new HttpClient().GetByteArrayAsync(Server.Url + new System.Uri(link).AbsolutePath).GetAwaiter().GetResult();
+        return Encoding.Latin1.GetString(new iTextSharp.text.pdf.PdfReader(pdf).GetPageContent(1));
+    }
+
     static List<string> RowNames()
     {
         return GUIManagerViewController.PriceViewController.pricePrefab.Select(row => row.name).ToList();
@@ -75,14 +84,57 @@ public class PriceTests
         string printed = App.Do("type " + Rows + "steps/quantity 12", "click PriceView_Controller/downloadButton", "wait 1");
 
         Assert.Contains("Analytics Personalize Configuration Form | Personalize Configuration Form Downloads |  | 1", printed);
-        string link = printed.Split('\n').Single(line => line.StartsWith("OpenURL ")).Substring("OpenURL ".Length).Trim();
-        Assert.StartsWith("http://configurator.stairs-vendor.example/apipdf/public/pdf/", link);
-        byte[] pdf = new HttpClient().GetByteArrayAsync(Server.Url + new System.Uri(link).AbsolutePath).GetAwaiter().GetResult();
-        string page = Encoding.Latin1.GetString(new iTextSharp.text.pdf.PdfReader(pdf).GetPageContent(1));
+        string page = QuotePage(printed);
         foreach (string cell in new[] { "61000001", "Marche h\u00eatre", "2001000000043", "12", "39 \u0080", "VOTRE SELECTION:  Nevada droit" })
         {
             Assert.Contains("(" + cell + ")", page);
         }
+    }
+
+    [Fact]
+    public void AUShapedStairsQuoteHoldsItsStairRow()
+    {
+        App.Start(true);
+        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
+            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
+            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 2",
+            "call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn_UShape 1");
+        // What the U-shaped form does with valid measures: filter, then the list of the models that fit.
+        FilterHandler.Instance.FilterStairsUShape(Enums.StairType.U_SHAPE, 150, 150, 80, 270, 120, 120, 80);
+        App.Do("call SpecificationsViewController SpecificationsViewController.HideSpecificationView",
+            "call StairsModels_ViewController StairsModels_ViewController.ShowModelStairsView",
+            "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]", "click StairsModels_ViewController/nextButtonStair",
+            "click StairsDetails_ViewController/nextButtonSD");
+        Assert.Equal("stairRight", RowNames()[0]);
+
+        string page = QuotePage(App.Do("click PriceView_Controller/downloadButton", "wait 1"));
+
+        Assert.Contains("(61000060)", page);
+        Assert.Contains("(2079 \u0080)", page);
+    }
+
+    [Fact]
+    public void ARowWhoseArticleHasNoEanShowsNoneAndNotThePreviousRows()
+    {
+        OpenPrices(true);
+
+        GUIManagerViewController.PriceViewController.CreatePrefabForPriceContaint(
+            new SearchStoreInfo("{\"articoleCode\": 61000005, \"languages\": {\"FR\": {\"description\": \"Socle\"}}}", true));
+
+        var texts = GUIManagerViewController.PriceViewController.pricePrefab.Last().GetComponentsInChildren<UnityEngine.UI.Text>();
+        Assert.Equal(new[] { "61000005", "Socle", "" }, texts.Take(3).Select(text => text.text));
+    }
+
+    [Fact]
+    public void TheQuoteSheetsTotalKeepsTheCentsAndTheQuantities()
+    {
+        App.ModernDetails(1, -1, true);
+        App.Do("click StairsDetails_ViewController/nextButtonSD", "type " + Rows + "stairSimple/quantity 2",
+            "call PriceView_Controller/pdfViewer GameObject.SetActive True", "call PriceView_Controller/pdfViewer PdfViewer_Controller.FillPdf");
+
+        Assert.Equal("1089.90 \u20ac", App.Text("PriceView_Controller/pdfViewer/contentContainerR/stairSimple/price"));
+        Assert.Equal((2 * 1089.9f + 49 + 302) + " \u20ac", App.Text("PriceView_Controller/pdfViewer/contentContainerR/totalPDF(Clone)/value"));
+        Assert.Equal(App.Text("PriceView_Controller/totalValueText"), App.Text("PriceView_Controller/pdfViewer/contentContainerR/totalPDF(Clone)/value"));
     }
 
     [Fact]

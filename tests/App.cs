@@ -56,6 +56,19 @@ public static class App
             "type " + form + "widthCavity 80", "call SpecificationsViewController SpecificationsViewController.GoToNextScene");
     }
 
+    /// <summary>From the welcome view through a modern U-shaped stair's seven measures (right turn) to the models; returns what was printed.</summary>
+    public static string UShapeModels(bool online = false)
+    {
+        const string form = "SpecificationsViewController/modernPanel/uShape/";
+        Start(online);
+        return Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
+            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
+            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 2",
+            "type " + form + "lengthLeft 150", "type " + form + "lengthRight 150", "type " + form + "width 80", "type " + form + "heigthFloorCeiling 270",
+            "type " + form + "lenghtLeftCavity 120", "type " + form + "lenghtRightCavity 120", "type " + form + "widthCavity 80",
+            "call SpecificationsViewController SpecificationsViewController.GoToNextScene");
+    }
+
     /// <summary>The same, then the tile-th model and Next to its details; returns what that Next printed.</summary>
     public static string ModernDetails(int tile, int turn = -1, bool online = false, string language = null)
     {

@@ -81,18 +81,10 @@ public class MeasuresTests
     [Fact]
     public void AUShapedStairAsksForBothFlightsAndBothOpeningSides()
     {
-        const string UShape = "SpecificationsViewController/modernPanel/uShape/";
-        App.Start();
-        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
-            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
-            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 2");
-
-        string printed = App.Do("type " + UShape + "lengthLeft 150", "type " + UShape + "lengthRight 150", "type " + UShape + "width 80",
-            "type " + UShape + "heigthFloorCeiling 270", "type " + UShape + "lenghtLeftCavity 120", "type " + UShape + "lenghtRightCavity 120",
-            "type " + UShape + "widthCavity 80", Indoor);
+        string printed = App.UShapeModels();
 
         Assert.DoesNotContain("! ", printed);
-        Assert.Single(Shown.Models());
+        Assert.Equal(new List<string> { "ALASKA" }, Shown.Models());
     }
 
     [Fact]

@@ -94,16 +94,8 @@ public class PriceTests
     [Fact]
     public void AUShapedStairsQuoteHoldsItsStairRow()
     {
-        App.Start(true);
-        App.Do("click WelcomeViewController/nextButtonWE", "click InsideOutside_ViewController/contentView/selectionPanelPrefab(Clone)[1]",
-            "click InsideOutside_ViewController/nextButton", "click FamilyModelsViewController/contentView/Image_tempImg0_0",
-            "click FamilyModelsViewController/nextButton", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 2",
-            "call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn_UShape 1");
-        // What the U-shaped form does with valid measures: filter, then the list of the models that fit.
-        FilterHandler.Instance.FilterStairsUShape(Enums.StairType.U_SHAPE, 150, 150, 80, 270, 120, 120, 80);
-        App.Do("call SpecificationsViewController SpecificationsViewController.HideSpecificationView",
-            "call StairsModels_ViewController StairsModels_ViewController.ShowModelStairsView",
-            "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]", "click StairsModels_ViewController/nextButtonStair",
+        App.UShapeModels(true);
+        App.Do("click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]", "click StairsModels_ViewController/nextButtonStair",
             "click StairsDetails_ViewController/nextButtonSD");
         Assert.Equal("stairRight", RowNames()[0]);
 

@@ -39,6 +39,8 @@ namespace Dalnolor
         StairGuard100 currentstairStep;
         int currentIndex = 0;
         List<StairGuard100> stairGuar100List = new List<StairGuard100>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        StairMaterial stairMaterialOfList;
 
 
         Enums.LanguageName currentLanguage;
@@ -51,11 +53,11 @@ namespace Dalnolor
             finalStair = FilterHandler.Instance.finalStair;
             StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
-            // Before the list is rebuilt, the previous list's default goes back on the model, so
-            // an option picked last time does not carry over.
+            // Before the list is rebuilt, the previous list's default goes back on its material,
+            // so an option picked last time does not carry over.
             if (stairGuar100List != null && stairGuar100List.Count > 0)
             {
-                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuard100 = stairGuar100List[0];
+                stairMaterialOfList.DefaultComponents.StairGuard100 = stairGuar100List[0];
             }
 
             stairGuar100List = new List<StairGuard100>();
@@ -63,6 +65,7 @@ namespace Dalnolor
             // Slot 0 always holds the default, even when it is null. With 2 options the list has 3
             // entries, indices 0 to 2.
             stairGuar100List.Add(defaultStairMaterial.DefaultComponents.StairGuard100);
+            stairMaterialOfList = defaultStairMaterial;
 
             if (defaultStairMaterial.OptionsComponents.StairGuard100.Count > 0)
             {

@@ -40,6 +40,8 @@ namespace Dalnolor
         StairGuard120 currentstairStep;
         int currentIndex = 0;
         List<StairGuard120> stairGuar120List = new List<StairGuard120>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        StairMaterial stairMaterialOfList;
 
         Enums.LanguageName currentLanguage;
         Stair finalStair;
@@ -52,11 +54,11 @@ namespace Dalnolor
             finalStair = FilterHandler.Instance.finalStair;
             StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
-            // The old default goes back on the model first, so a choice from the last visit is
+            // The old default goes back on its material first, so a choice from the last visit is
             // dropped when the list is rebuilt.
             if (stairGuar120List != null && stairGuar120List.Count > 0)
             {
-                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuard120 = stairGuar120List[0];
+                stairMaterialOfList.DefaultComponents.StairGuard120 = stairGuar120List[0];
             }
 
             stairGuar120List = new List<StairGuard120>();
@@ -64,6 +66,7 @@ namespace Dalnolor
             // The default takes entry 0 even if null. Example: 2 options give 3 entries, indices 0
             // to 2.
             stairGuar120List.Add(defaultStairMaterial.DefaultComponents.StairGuard120);
+            stairMaterialOfList = defaultStairMaterial;
 
             if (defaultStairMaterial.OptionsComponents.StairGuard120.Count > 0)
             {

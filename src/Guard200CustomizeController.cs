@@ -39,6 +39,8 @@ namespace Dalnolor
         StairGuard200 currentstairStep;
         int currentIndex = 0;
         List<StairGuard200> stairGuar200List = new List<StairGuard200>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        StairMaterial stairMaterialOfList;
 
         Enums.LanguageName currentLanguage;
         Stair finalStair;
@@ -50,11 +52,11 @@ namespace Dalnolor
             finalStair = FilterHandler.Instance.finalStair;
             StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
-            // Restores the previous default on the model before rebuilding, so last visit's option
-            // does not stay selected.
+            // Restores the previous default on its material before rebuilding, so last visit's
+            // option does not stay selected.
             if (stairGuar200List != null && stairGuar200List.Count > 0)
             {
-                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuard200 = stairGuar200List[0];
+                stairMaterialOfList.DefaultComponents.StairGuard200 = stairGuar200List[0];
             }
 
             stairGuar200List = new List<StairGuard200>();
@@ -62,6 +64,7 @@ namespace Dalnolor
             // Position 0 is always the default, null or not. 2 options make 3 entries, indices 0
             // to 2.
             stairGuar200List.Add(defaultStairMaterial.DefaultComponents.StairGuard200);
+            stairMaterialOfList = defaultStairMaterial;
 
             if (defaultStairMaterial.OptionsComponents.StairGuard200.Count > 0)
             {

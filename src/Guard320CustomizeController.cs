@@ -19,6 +19,8 @@ namespace Dalnolor
 		private static Guard320CustomizeController guard320CustomizeController;
 
 		private List<StairGuard320> stairGuard320List = new List<StairGuard320>();
+		// The material the list was built from: its default goes back on it before a rebuild.
+		private StairMaterial stairMaterialOfList;
 
 		private StairGuard320 currentstairStep;
 
@@ -47,10 +49,11 @@ namespace Dalnolor
 			StairMaterial selectedStairMaterials = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 			if (stairGuard320List != null && stairGuard320List.Count > 0)
 			{
-				FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuard320 = stairGuard320List[0];
+				stairMaterialOfList.DefaultComponents.StairGuard320 = stairGuard320List[0];
 			}
 			stairGuard320List = new List<StairGuard320>();
 			stairGuard320List.Add(selectedStairMaterials.DefaultComponents.StairGuard320);
+			stairMaterialOfList = selectedStairMaterials;
 			if (selectedStairMaterials.OptionsComponents.StairGuard320.Count > 0)
 			{
 				for (int i = 0; i < selectedStairMaterials.OptionsComponents.StairGuard320.Count; i++)

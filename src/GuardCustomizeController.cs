@@ -25,6 +25,8 @@ namespace Dalnolor
 		private Enums.LanguageName currentLanguage;
 
 		private List<StairGuard> stairGuarList;
+		// The material the list was built from: its default goes back on it before a rebuild.
+		private StairMaterial stairMaterialOfList;
 
 		private Stair finalStair;
 
@@ -47,10 +49,11 @@ namespace Dalnolor
 			StairMaterial selectedStairMaterials = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 			if (stairGuarList != null && stairGuarList.Count > 0)
 			{
-				FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuard = stairGuarList[0];
+				stairMaterialOfList.DefaultComponents.StairGuard = stairGuarList[0];
 			}
 			stairGuarList = new List<StairGuard>();
 			stairGuarList.Add(selectedStairMaterials.DefaultComponents.StairGuard);
+			stairMaterialOfList = selectedStairMaterials;
 			if (selectedStairMaterials.OptionsComponents.StairGuards.Count > 0)
 			{
 				for (int i = 0; i < selectedStairMaterials.OptionsComponents.StairGuards.Count; i++)

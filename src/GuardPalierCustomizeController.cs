@@ -27,6 +27,8 @@ namespace Dalnolor
 		private Enums.LanguageName currentLanguage;
 
 		private List<StairGuardPalier> stairGuardPalierList = new List<StairGuardPalier>();
+		// The material the list was built from: its default goes back on it before a rebuild.
+		private StairMaterial stairMaterialOfList;
 
 		private Stair finalStair;
 
@@ -52,10 +54,11 @@ namespace Dalnolor
 			// the reset already wrote that entry back.
 			if (stairGuardPalierList != null && stairGuardPalierList.Count > 0)
 			{
-				FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairGuardPalier = stairGuardPalierList[0];
+				stairMaterialOfList.DefaultComponents.StairGuardPalier = stairGuardPalierList[0];
 			}
 			stairGuardPalierList = new List<StairGuardPalier>();
 			stairGuardPalierList.Add(selectedStairMaterials.DefaultComponents.StairGuardPalier);
+			stairMaterialOfList = selectedStairMaterials;
 			if (selectedStairMaterials.OptionsComponents.StairGuardsPalier.Count > 0)
 			{
 				for (int i = 0; i < selectedStairMaterials.OptionsComponents.StairGuardsPalier.Count; i++)

@@ -24,6 +24,8 @@ namespace Dalnolor
 		private Enums.LanguageName currentLanguage;
 
 		private List<StairLight> stairLightList = new List<StairLight>();
+		// The material the list was built from: its default goes back on it before a rebuild.
+		private StairMaterial stairMaterialOfList;
 
 		private Stair finalStair;
 
@@ -49,10 +51,11 @@ namespace Dalnolor
 			// is then skipped.
 			if (stairLightList != null && stairLightList.Count > 0)
 			{
-				FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairLight = stairLightList[0];
+				stairMaterialOfList.DefaultComponents.StairLight = stairLightList[0];
 			}
 			stairLightList = new List<StairLight>();
 			stairLightList.Add(selectedStairMaterials.DefaultComponents.StairLight);
+			stairMaterialOfList = selectedStairMaterials;
 			if (selectedStairMaterials.OptionsComponents.StairLight.Count > 0)
 			{
 				for (int i = 0; i < selectedStairMaterials.OptionsComponents.StairLight.Count; i++)

@@ -112,6 +112,10 @@ namespace Dalnolor
 		{
 			backButton.gameObject.SetActive(false);
 			nextButton.gameObject.SetActive(true);
+			if (currentIndex >= stairMaterialList.Count - 1)
+			{
+				nextButton.gameObject.SetActive(false);
+			}
 			ChangeGuiData();
 			Update3DStairModel();
 		}

@@ -54,11 +54,12 @@ namespace Dalnolor
 
 
             // The list still holds the previous session's entries, so its first entry (the default
-            // captured last time) is written back before a new list is built from the current
-            // default.
+            // captured last time) and the base stair prefab are written back before a new list is
+            // built from the current default.
             if (stairPalierList != null && stairPalierList.Count > 0)
             {
                 FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairPalier = stairPalierList[0];
+                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairPrefab = stairPrefab;
             }
 
             stairPalierList = new List<StairPalier>();
@@ -66,7 +67,7 @@ namespace Dalnolor
 
             // Other models with options get every option appended. "EUREKA TOURNANT" gets a single
             // option picked by turn direction: option 0 for LEFT, option 1 for RIGHT. With any
-            // other turn value nothing is appended and only the default remains.
+            // other turn value, or another model without options, only the default remains.
             if (stairMaterial.OptionsComponents.StairPalier.Count > 0 && !string.Equals(FilterHandler.Instance.finalStair.Model, "EUREKA TOURNANT"))
             {
                 for (int i = 0; i < stairMaterial.OptionsComponents.StairPalier.Count; i++)
@@ -74,7 +75,7 @@ namespace Dalnolor
                     stairPalierList.Add(stairMaterial.OptionsComponents.StairPalier[i]);
                 }
             }
-            else
+            else if (string.Equals(FilterHandler.Instance.finalStair.Model, "EUREKA TOURNANT"))
             {
                 if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
                 {

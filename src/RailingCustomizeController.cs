@@ -29,6 +29,8 @@ namespace Dalnolor
         public float delayForNextInstantiate = 5f;
 
         private List<StairRailing> stairRailingList = new List<StairRailing>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        private StairMaterial stairMaterialOfList;
 
         public RailingCustomizeController() { }
         public static RailingCustomizeController InstanceRailing
@@ -50,10 +52,16 @@ namespace Dalnolor
             finalStair = FilterHandler.Instance.finalStair;
             StairMaterial stairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
-            // The list is always rebuilt from scratch. Index 0 is written to the model before the
-            // buttons are set up, so each show begins from the default railing.
+            // The previous default goes back on its material before the list is rebuilt, so a
+            // railing chosen last time does not become index 0. Index 0 is written to the model
+            // before the buttons are set up, so each show begins from the default railing.
+            if (stairRailingList.Count > 0)
+            {
+                stairMaterialOfList.DefaultComponents.StairRailing = stairRailingList[0];
+            }
             stairRailingList = new List<StairRailing>();
             stairRailingList.Add(stairMaterial.DefaultComponents.StairRailing);
+            stairMaterialOfList = stairMaterial;
             for (int i = 0; i < stairMaterial.OptionsComponents.StairRailings.Count; i++)
             {
                 stairRailingList.Add(stairMaterial.OptionsComponents.StairRailings[i]);

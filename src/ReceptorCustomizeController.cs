@@ -24,6 +24,8 @@ namespace Dalnolor
         private Stair finalStair;
 
         private List<StairReceptor> stairReceptorList = new List<StairReceptor>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        private StairMaterial stairMaterialOfList;
 
         public ReceptorCustomizeController() { }
         public static ReceptorCustomizeController InstanceReceptor
@@ -44,15 +46,16 @@ namespace Dalnolor
             finalStair = FilterHandler.Instance.finalStair;
             StairMaterial stairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
-            // The previous session's default is written back to the model before the list is
+            // The previous session's default is written back to its material before the list is
             // rebuilt.
             if (stairReceptorList != null && stairReceptorList.Count > 0)
             {
-                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairReceptor = stairReceptorList[0];
+                stairMaterialOfList.DefaultComponents.StairReceptor = stairReceptorList[0];
             }
 
             stairReceptorList = new List<StairReceptor>();
             stairReceptorList.Add(stairMaterial.DefaultComponents.StairReceptor);
+            stairMaterialOfList = stairMaterial;
             if (stairMaterial.OptionsComponents.StairReceptors.Count > 0)
             {
                 for (int i = 0; i < stairMaterial.OptionsComponents.StairReceptors.Count; i++)

@@ -67,6 +67,9 @@ namespace Dalnolor
                 }
             }
 
+            // Set when a nested entry is parsed below.
+            hasSearchStoreInfo = false;
+
             if (!string.IsNullOrEmpty(N["searchStoreInfo"].ToString()))
             {
                 // Nested searchStoreInfo entries are parsed recursively into the same type, each
@@ -82,10 +85,6 @@ namespace Dalnolor
                     }
                 }
             }
-
-            // The flag is reset to false after the loop, so HasSearchStoreInfo reads false after
-            // this constructor.
-            hasSearchStoreInfo = false;
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace Dalnolor
         private Stair finalStair;
 
         private List<ModuleSmartPhone> smartphoneList = new List<ModuleSmartPhone>();
+        // The material the list was built from: its default goes back on it before a rebuild.
+        private StairMaterial stairMaterialOfList;
 
         public SmartphoneCustomizeController() { }
         public static SmartphoneCustomizeController InstanceSmartModuleController
@@ -45,10 +47,15 @@ namespace Dalnolor
             StairMaterial stairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
 
-            // Unlike the landing and receiver, no earlier default is written back. The list is
-            // simply rebuilt from the current default and options.
+            // As for the landing and receiver, the earlier default goes back on its material
+            // before the list is rebuilt from the current default and options.
+            if (smartphoneList.Count > 0)
+            {
+                stairMaterialOfList.DefaultComponents.StairModuleSmartPhone = smartphoneList[0];
+            }
             smartphoneList = new List<ModuleSmartPhone>();
             smartphoneList.Add(stairMaterial.DefaultComponents.StairModuleSmartPhone);
+            stairMaterialOfList = stairMaterial;
             if (stairMaterial.OptionsComponents.StairModuleSmartPhone.Count > 0)
             {
                 for (int i = 0; i < stairMaterial.OptionsComponents.StairModuleSmartPhone.Count; i++)
@@ -113,13 +120,17 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// Back is always hidden and next always shown here, whatever currentIndex or the list
-        /// length is.
+        /// Back is always hidden here, and next is hidden at the last entry, as when the list
+        /// holds only the default.
         /// </summary>
         private void ShowCustomizeButtonLeftRight()
         {
             backButton.gameObject.SetActive(false);
             nextButton.gameObject.SetActive(true);
+            if (currentIndex >= smartphoneList.Count - 1)
+            {
+                nextButton.gameObject.SetActive(false);
+            }
             ChangeGuiData();
             UpdateDataToModel();
 

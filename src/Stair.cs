@@ -103,9 +103,9 @@ namespace Dalnolor
 
                     for (int i = 0; i < N["materials"].Count; i++)
                     {
-                        // The socle prefab is also taken by index, so there must be one socle per
-                        // material whenever any socle exists.
-                        if (loadedGameSoclePrefab != null && loadedGameSoclePrefab.Length > 0)
+                        // The socle prefab is also taken by index; a material past the last socle
+                        // gets none.
+                        if (loadedGameSoclePrefab != null && loadedGameSoclePrefab.Length > i)
                         {
                             materialsList.Add(new StairMaterial(N["materials"][i].ToString(), loadedGameStairPrefab[i], loadedGameStepsPrefab,
                                 loadedGameContraStepsPrefab, loadedGameRailingPrefab, loadedGameGuardPalierPrefab, loadedGamePlatformPrefab, loadedGameSupportPrefab, images, loadedGameSoclePrefab[i]));
@@ -119,17 +119,19 @@ namespace Dalnolor
                         hasDefaultMaterial = true;
                     }
 
-                    // The first material is selected by default.
-                    defaultStairMaterials = materialsList[0];
+                    // The first material is selected by default, when there is one.
+                    if (hasDefaultMaterial)
+                    {
+                        defaultStairMaterials = materialsList[0];
+                    }
                 }
                 else
                 {
                     hasDefaultMaterial = false;
                 }
 
-                // Runs only when materials were parsed; if no prefabs matched,
-                // SelectedStairMaterials is null here.
-                if (listStairsDefaultRailings.Contains(Model))
+                // Runs only when a material was parsed; otherwise SelectedStairMaterials is null.
+                if (hasDefaultMaterial && listStairsDefaultRailings.Contains(Model))
                 {
                     SelectedStairMaterials.DefaultComponents.StairRailing.IsDefaultRailingOn = true;
                 }
@@ -270,7 +272,7 @@ namespace Dalnolor
             string familyType = "Family: " + family;
             string stairTypeResult = "Stair type is: ";
 
-            return familyType + "\nModel: " + model + "\n" + stairTypeResult;
+            return familyType + "\nModel: " + model + "\n" + stairTypeResult + stairType;
         }
 
         /// <summary>

@@ -177,8 +177,9 @@ namespace Dalnolor
         {
             var N = JSON.Parse(stringJson);
 
-            // An empty parse result leaves the receptor off with no store info.
-            if (string.IsNullOrEmpty(N.ToString()))
+            // An empty parse result, or one without store info, leaves the receptor off with no
+            // store info.
+            if (N == null || string.IsNullOrEmpty(N["searchStoreInfo"].ToString()))
             {
                 searchStoreInfo = null;
                 return;

@@ -110,9 +110,8 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                // ToString keeps JSON quoting, so string values come back with their quotation
-                // marks.
-                this.description = jsonParsed["description"].ToString();
+                // The string cast gives the plain value, without JSON quoting.
+                this.description = (string)jsonParsed["description"];
                 this.hasFrLanguage = true;
             }
             else
@@ -143,7 +142,7 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                this.description = jsonParsed["description"].ToString();
+                this.description = (string)jsonParsed["description"];
                 this.hasNlLanguage = true;
             }
             else
@@ -174,7 +173,7 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                this.description = jsonParsed["description"].ToString();
+                this.description = (string)jsonParsed["description"];
                 this.hasEnLanguage = true;
             }
             else
@@ -204,7 +203,7 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                this.description = jsonParsed["description"].ToString();
+                this.description = (string)jsonParsed["description"];
                 this.hasDeLanguage = true;
             }
             else
@@ -235,7 +234,7 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                this.description = jsonParsed["description"].ToString();
+                this.description = (string)jsonParsed["description"];
                 this.hasEsLanguage = true;
             }
             else
@@ -265,7 +264,7 @@ namespace Dalnolor
             if (!string.IsNullOrEmpty(stringJson))
             {
                 var jsonParsed = JSON.Parse(stringJson);
-                this.description = jsonParsed["description"].ToString();
+                this.description = (string)jsonParsed["description"];
                 this.hasRoLanguage = true;
             }
             else

@@ -24,6 +24,8 @@ namespace Dalnolor
         private Stair finalStair;
 
         private List<StairStep> stairStepList = new List<StairStep>();
+        // The material the lists were built from: their defaults go back on it before a rebuild.
+        private StairMaterial stairMaterialOfList;
         public StepsCustomizeController() { }
         public static StepsCustomizeController InstanceStepsController
         {
@@ -47,7 +49,7 @@ namespace Dalnolor
             // The previous session's default step is written back before the list is rebuilt.
             if (stairStepList != null && stairStepList.Count > 0)
             {
-                FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairStep = stairStepList[0];
+                stairMaterialOfList.DefaultComponents.StairStep = stairStepList[0];
             }
 
             stairStepList = new List<StairStep>();
@@ -66,7 +68,7 @@ namespace Dalnolor
             {
                 if (stairPalierStepList != null && stairPalierStepList.Count > 0)
                 {
-                    FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.StairStepPalier = stairPalierStepList[0];
+                    stairMaterialOfList.DefaultComponents.StairStepPalier = stairPalierStepList[0];
                 }
 
                 stairPalierStepList = new List<StairStepPalier>();
@@ -79,7 +81,8 @@ namespace Dalnolor
                     }
                 }
             }
-            
+            stairMaterialOfList = stairMaterial;
+
             ShowCustomizeButtonLeftRight();
         }
 
@@ -155,7 +158,7 @@ namespace Dalnolor
 
         private void ChangeGuiData()
         {
-            if (stairStepList[currentIndex] != null || stairStepList[currentIndex].IsDefaultStepsOn)
+            if (stairStepList[currentIndex] != null && stairStepList[currentIndex].IsDefaultStepsOn)
             {
                 FilterHandler.Instance.finalStair.SelectedStairMaterials.DefaultComponents.HasSteps = true;
                 nameOfCustomize.text = stairStepList[currentIndex].SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);

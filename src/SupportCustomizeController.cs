@@ -15,6 +15,8 @@ namespace Dalnolor
         public Button backButton;
         public Button nextButton;
         private List<StairSupport> stairSupportList;
+        // The material the list was built from: its default goes back on it before a rebuild.
+        private StairMaterial stairMaterialOfList;
 
         [SerializeField] private int currentIndex = 0;
         private Enums.LanguageName currentLanguage;
@@ -42,13 +44,14 @@ namespace Dalnolor
             // this, reopening would make the last choice the new entry 0.
             if (stairSupportList != null && stairSupportList.Count > 0)
             {
-                selectedStairMaterial.DefaultComponents.StairSupport = stairSupportList[0];
+                stairMaterialOfList.DefaultComponents.StairSupport = stairSupportList[0];
             }
 
             // Entry 0 is always the material's default support, and its options follow. With 3
             // options, Count is 4 and the valid indices are 0 to 3.
             stairSupportList = new List<StairSupport>();
             stairSupportList.Add(selectedStairMaterial.DefaultComponents.StairSupport);
+            stairMaterialOfList = selectedStairMaterial;
 
             if (selectedStairMaterial.OptionsComponents.StairSupport.Count > 0)
             {

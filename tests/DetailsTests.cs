@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Dalnolor;
 using UnityEngine;
 using Xunit;
@@ -152,7 +154,30 @@ public class DetailsTests
 
         App.Do("click " + Panels + "palierCustomize/backButton");
         Assert.False(Parts().HasPalier);
-        Assert.Equal(Parts().StairPrefab.name + "(Clone)", FilterHandler.Instance.finalStair.object3d.name);
+        GameObject stairPrefab = Parts().StairPrefab;
+        Assert.Equal(stairPrefab.name + "(Clone)", FilterHandler.Instance.finalStair.object3d.name);
+
+        // A landing left chosen under the description gives way to the stair when Edit opens again.
+        App.Do("click " + Panels + "palierCustomize/nextButton", "click StairsDetails_ViewController/infoPanel", "click StairsDetails_ViewController/editPanel");
+        Assert.Same(stairPrefab, Parts().StairPrefab);
+        Assert.Equal(stairPrefab.name + "(Clone)", FilterHandler.Instance.finalStair.object3d.name);
+    }
+
+    [Fact]
+    public void ALeftTurningStairWhoseFirstMaterialHasNoLandingsStartsItsLandingPanelOnTheDefault()
+    {
+        App.ModernDetails(0, 0);
+        string file = Path.Combine(System.AppContext.BaseDirectory, "Resources", "JSON", "Stairs.json");
+        JsonNode model = JsonNode.Parse(File.ReadAllText(file)).AsArray()
+            .First(entry => (string)entry["model"] == "NEVADA TOURNANT");
+        model["materials"][0]["options"].AsObject().Remove("paliers");
+        FilterHandler.Instance.finalStair = new Stair(model.ToJsonString());
+        App.Do("click StairsDetails_ViewController/editPanel", "click " + Panels + "materialsCustomize/nextButton",
+            "click StairsDetails_ViewController/infoPanel", "click StairsDetails_ViewController/editPanel");
+
+        Assert.True(App.Active(Panels + "palierCustomize"));
+        Assert.False(Parts().HasPalier);
+        Assert.False(App.Active(Panels + "palierCustomize/nextButton"));
     }
 
     [Fact]
@@ -201,6 +226,118 @@ public class DetailsTests
 
         App.Do("click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]", "click StairsModels_ViewController/nextButtonStair");
         Assert.Contains("stepsCustomize", OfferedPanels());
+    }
+
+    [Fact]
+    public void EditOpenedAgainStartsEachPartAtItsDefault()
+    {
+        App.ModernDetails(0);
+        StairRailing defaultRailing = Parts().StairRailing;
+        App.Do("click StairsDetails_ViewController/editPanel", "click " + Panels + "railingCustomize/nextButton", "click " + Panels + "smartphoneCustomize/nextButton",
+            "click StairsDetails_ViewController/infoPanel", "click StairsDetails_ViewController/editPanel");
+
+        Assert.Same(defaultRailing, Parts().StairRailing);
+        Assert.Equal(defaultRailing.SearchStoreInfo.StairLanguages.ReturnComponentDescription(Enums.LanguageName.EN), App.Text(Panels + "railingCustomize/nameOfCustomize"));
+        Assert.False(Parts().HasSmartPhoneModule);
+        Assert.Equal(App.LanguageText("EN", "StairsDetailsView", "none"), App.Text(Panels + "smartphoneCustomize/nameOfCustomize"));
+    }
+
+    [Fact]
+    public void AnotherMaterialKeepsItsOwnDefaultParts()
+    {
+        App.ModernDetails(0);
+        DefaultComponents oak = FilterHandler.Instance.finalStair.StairMaterials[1].DefaultComponents;
+        StairStep step = oak.StairStep;
+        StairGuard100 guard100 = oak.StairGuard100;
+        StairSupport support = oak.StairSupport;
+        App.Do("click StairsDetails_ViewController/editPanel", "click " + Panels + "railingCustomize/nextButton", "click " + Panels + "railingCustomize/nextButton",
+            "click " + Panels + "materialsCustomize/nextButton");
+
+        Assert.Same(oak, Parts());
+        Assert.Same(step, oak.StairStep);
+        Assert.Same(guard100, oak.StairGuard100);
+        Assert.Same(support, oak.StairSupport);
+    }
+
+    [Fact]
+    public void AnotherStairKeepsItsOwnDefaultReceptor()
+    {
+        App.ModernDetails(0);
+        App.Do("click StairsDetails_ViewController/editPanel", "click " + Panels + "receptorCustomize/nextButton", "click StairsDetails_ViewController/backButtonSD",
+            "click StairsModels_ViewController/backButtonStair", "call SpecificationsViewController/modernPanel ModernController.OnClickEventsStairsModel 1",
+            "call SpecificationsViewController SpecificationsViewController.ChangeTypeOfTurn 1", "type SpecificationsViewController/modernPanel/turnanta/width 80",
+            "type SpecificationsViewController/modernPanel/turnanta/lenght 330", "type SpecificationsViewController/modernPanel/turnanta/heigthFloorCeiling 270",
+            "type SpecificationsViewController/modernPanel/turnanta/lenghtCavity 240", "type SpecificationsViewController/modernPanel/turnanta/widthCavity 80",
+            "call SpecificationsViewController SpecificationsViewController.GoToNextScene",
+            "click StairsModels_ViewController/contentView/Image_imageContainerPrefab(Clone)[0]");
+        StairReceptor receptor = FilterHandler.Instance.filteredStairs[0].SelectedStairMaterials.DefaultComponents.StairReceptor;
+
+        App.Do("click StairsModels_ViewController/nextButtonStair", "click StairsDetails_ViewController/editPanel");
+        Assert.Equal("NEVADA TOURNANT", FilterHandler.Instance.finalStair.Model);
+        Assert.Same(receptor, Parts().StairReceptor);
+    }
+
+    [Fact]
+    public void AMaterialWithOnlyStepOptionsAndOneSmartphoneModuleShowsNoneAndNoNext()
+    {
+        App.ModernDetails(0);
+        FilterHandler.Instance.finalStair = new Stair(Nevada("{\"stairType\":{\"simple\":{\"searchStoreInfo\":{\"articoleCode\":61000001}}}," +
+            "\"modulesmartphone\":{\"searchStoreInfo\":{\"articoleCode\":61000027}}},\"options\":{\"steps\":[{\"searchStoreInfo\":{\"articoleCode\":61000008}}]}"));
+        App.Do("click StairsDetails_ViewController/editPanel");
+
+        Assert.Equal(App.LanguageText("EN", "StairsDetailsView", "none"), App.Text(Panels + "stepsCustomize/nameOfCustomize"));
+        Assert.False(Parts().HasSteps);
+        Assert.True(Parts().HasSmartPhoneModule);
+        Assert.False(App.Active(Panels + "smartphoneCustomize/nextButton"));
+    }
+
+    /// <summary>A NEVADA DROIT entry with a material for each text: its default object, then its other keys.</summary>
+    static string Nevada(params string[] materials)
+    {
+        return "{\"family\":\"MODERN\",\"model\":\"NEVADA DROIT\",\"stairturn\":\"simple\",\"materials\":[" +
+            string.Join(",", materials.Select(material => "{\"default\":" + material + "}")) + "]}";
+    }
+
+    [Fact]
+    public void AModelIsReadWithNoMaterialsWithMoreMaterialsThanPrefabsAndWithFewerSoclesThanMaterials()
+    {
+        App.Start();
+        const string material = "{\"stairType\":{\"simple\":{\"searchStoreInfo\":{\"articoleCode\":61000001}}},\"soclu\":{\"searchStoreInfo\":{\"articoleCode\":61000005,\"value\":20}}},\"options\":{}";
+
+        Assert.False(new Stair(Nevada()).HasDefaultMaterial);
+        Assert.False(new Stair(Nevada(material, material, material)).HasDefaultMaterial);
+
+        string resources = Path.Combine(Path.GetTempPath(), "stairs-resources-" + System.Guid.NewGuid());
+        foreach (string file in new[] { "Prefabs/00_stair", "Prefabs/01_stair", "PrefabsStairSocle/00_socle" })
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(resources, "Stairs/MODERN/TWO WOODS", file)));
+            File.WriteAllText(Path.Combine(resources, "Stairs/MODERN/TWO WOODS", file + ".prefab"), "placeholder prefab");
+        }
+        System.Environment.SetEnvironmentVariable("STAIRS_RESOURCES", resources);
+        try
+        {
+            Stair stair = new Stair(Nevada(material, material).Replace("NEVADA DROIT", "TWO WOODS"));
+            Assert.True(stair.StairMaterials[0].DefaultComponents.HasSocle);
+            Assert.False(stair.StairMaterials[1].DefaultComponents.HasSocle);
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("STAIRS_RESOURCES", null);
+            Directory.Delete(resources, true);
+        }
+    }
+
+    [Fact]
+    public void ArticlesGiveTheirPlainDescriptionTheirNestedArticlesAndAReceptorWithoutArticleIsOff()
+    {
+        App.Start();
+
+        Assert.Equal("Beech step", FilterHandler.Instance.searchStoreDict[61000002].StairLanguages.ReturnComponentDescription(Enums.LanguageName.EN));
+        SearchStoreInfo railing = new SearchStoreInfo("{\"articoleCode\":60150233,\"searchStoreInfo\":[{\"articoleCode\":61000041},{\"articoleCode\":61000042}]}");
+        Assert.True(railing.HasSearchStoreInfo);
+        Assert.Equal(2, railing.ListSearchStore.Count);
+        Assert.False(new StairReceptor("{}").IsDefaultStairReceptor);
+        Assert.Null(new StairReceptor("").SearchStoreInfo);
     }
 
     [Fact]

@@ -68,7 +68,7 @@ namespace Dalnolor
             }
             for (int a = 0; a < familyGameObject.Length; a++)
             {
-                familyGameObject[a] = Instantiate(imageContainerPrefab) as GameObject;
+                familyGameObject[a] = Instantiate(imageContainerPrefab);
                 familyGameObject[a].SetActive(true);
                 familyGameObject[a].name = "Image_" + images[a].name + "_" + a;
                 imageFamilyController = familyGameObject[a].GetComponent<ImageContainerController>();

@@ -36,7 +36,7 @@ namespace Dalnolor
             {
                 if (gameManagerController == null)
                 {
-                    gameManagerController = FindObjectOfType<GameManagerController>() as GameManagerController;
+                    gameManagerController = FindObjectOfType<GameManagerController>();
                 }
                 return gameManagerController;
             }

@@ -56,8 +56,7 @@ namespace Dalnolor
                 // the child is centred without it.
                 int delta = 350;
                 List<Stair> tempStairList = FilterHandler.Instance.LoadStairFromFamily(Enums.FamilyType.MODERN);
-                int totalTempStairList = tempStairList.Count;
-                if (totalTempStairList == 1)
+                if (tempStairList.Count == 1)
                 {
                     LerpToContent(Mathf.Abs((int)transform.GetChild(indexImagePosition).localPosition.x));
                 }
@@ -73,8 +72,7 @@ namespace Dalnolor
             // Moves a fixed fraction per frame, so it approaches the target and slows down near
             // it.
             float x = Mathf.Lerp(panel.localPosition.x, position, Time.deltaTime * 10.0f);
-            Vector2 vector2position = new Vector2(x, panel.localPosition.y);
-            panel.localPosition = vector2position;
+            panel.localPosition = new Vector2(x, panel.localPosition.y);
         }
 
 

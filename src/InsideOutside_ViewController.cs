@@ -43,7 +43,7 @@ namespace Dalnolor
 
             for (int a = 0; a < insideOutSideGameObject.Length; a++)
             {
-                insideOutSideGameObject[a] = Instantiate(selectionPanelPrefab) as GameObject;
+                insideOutSideGameObject[a] = Instantiate(selectionPanelPrefab);
                 insideOutSideGameObject[a].SetActive(true);
                 selectionController = insideOutSideGameObject[a].GetComponent<SelectionController>();
                textInsideOutSide[a] = selectionController.textSelectionPanel;

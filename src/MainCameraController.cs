@@ -202,9 +202,7 @@ namespace Dalnolor
             // part before any existing "/ScreenShotDalnolor".
             pathPicturesFolder = Application.persistentDataPath.Replace("Android", string.Empty).Split(new string[] { "/ScreenShotDalnolor" }, System.StringSplitOptions.None);
             pathFolderScreenShoot = pathPicturesFolder[0] + "/ScreenShotDalnolor/";
-            bool exist = Directory.Exists(pathFolderScreenShoot);
-
-            if (!exist)
+            if (!Directory.Exists(pathFolderScreenShoot))
             {
                 Directory.CreateDirectory(pathFolderScreenShoot);
             }

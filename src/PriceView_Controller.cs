@@ -485,7 +485,7 @@ namespace Dalnolor
         {
             Enums.LanguageName currentLanguageName = LanguageManager.Instance.CurrentLanguageName;
             Stair finalStairName = FilterHandler.Instance.finalStair;
-            string stairName = FilterHandler.Instance.finalStair.Model.ToString().ToLower().Replace(" ", string.Empty);
+            string stairName = FilterHandler.Instance.finalStair.Model.ToLower().Replace(" ", string.Empty);
             string stairPdfExtension = ".png";
             // The local PDF shows the date in day/month/year form. Example: "5/3/2024".
             string date = DateTime.Now.ToString("dd/M/yyyy");
@@ -761,10 +761,9 @@ namespace Dalnolor
             targetToLookAt.gameObject.SetActive(false);
             printScreenCamera.enabled = false;
 
-            byte[] bytesStairPrintScreenImage = bytes;
             print(stairName);
 
-            iTextSharp.text.Image StairPrintScreenImage = iTextSharp.text.Image.GetInstance(bytesStairPrintScreenImage);
+            iTextSharp.text.Image StairPrintScreenImage = iTextSharp.text.Image.GetInstance(bytes);
             panelRightColumn.AddCell(StairPrintScreenImage);
 
             //Add a second header 
@@ -847,7 +846,7 @@ namespace Dalnolor
             JSONNode jsonNode = JSON.Parse(stairsInfoJson.text);
 
             Stair finalStairName = FilterHandler.Instance.finalStair;
-            string stairName = FilterHandler.Instance.finalStair.Model.ToString().ToLower().Replace(" ", string.Empty);
+            string stairName = FilterHandler.Instance.finalStair.Model.ToLower().Replace(" ", string.Empty);
             string stairPdfExtension = ".png";
 
             // A stair with a socle uses a separate image name. Example: model "Kappa 2" gives
@@ -1029,8 +1028,7 @@ namespace Dalnolor
         /// </summary>
         public void CreatePrefabForPriceContaint(SearchStoreInfo searchStoreInfo)
         {
-            GameObject contentPrefab1 = contentPrefab;
-            Text[] textOfPrefab = contentPrefab1.gameObject.GetComponentsInChildren<Text>();
+            Text[] textOfPrefab = contentPrefab.gameObject.GetComponentsInChildren<Text>();
 
             // A null info is replaced by an empty object only for the code check. The lines after
             // it still read from searchStoreInfo itself.
@@ -1076,7 +1074,7 @@ namespace Dalnolor
             } else {
                 customizePriceList.Add(0);
             }
-            GameObject newPrefab = Instantiate(contentPrefab1);
+            GameObject newPrefab = Instantiate(contentPrefab);
             // The cast truncates the price. Example: 149.9 becomes 149.
             newPrefab.GetComponent<ContentPriceController>().PriceOfComponent = (int)customizePriceList[customizePriceList.Count - 1];
             newPrefab.name = componentFinalStair.ToString();

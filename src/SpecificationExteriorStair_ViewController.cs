@@ -70,8 +70,6 @@ namespace Dalnolor
 
         }
 
-        private static UnityEngine.Events.UnityAction ce;
-
         /// <summary>
         /// indexOfClick is expected to be 0, 1 or 2. Any other value is stored but leaves scales
         /// and input fields unchanged.
@@ -201,8 +199,6 @@ namespace Dalnolor
         public void OpenTutorial()
         {
             infoTutorialPanel.SetActive(true);
-            int getFamilyIndexSelected = GUIManagerViewController.FamilyModelViewController.FamilyIndexSelected;
-
             // Indexes infobackground by the FamilyType value. The array must have one sprite per
             // enum value, in the same order.
             infoTutorialPanel.GetComponent<Image>().sprite = infobackground[(int)familySelected];

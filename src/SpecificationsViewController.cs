@@ -95,7 +95,6 @@ namespace Dalnolor
         public void OpenTutorial()
         {
             infoTutorialPanel.SetActive(true);
-            var index = GUIManagerViewController.FamilyModelViewController.FamilyIndexSelected;
             // The family enum value is used directly as the index, so infobackground must hold one
             // sprite per family in enum order. A family value past the array end throws.
             infoTutorialPanel.GetComponent<UnityEngine.UI.Image>().sprite = infobackground[(int)this.familySelected];

@@ -269,10 +269,7 @@ namespace Dalnolor
 
         public string Description()
         {
-            string familyType = "Family: " + family;
-            string stairTypeResult = "Stair type is: ";
-
-            return familyType + "\nModel: " + model + "\n" + stairTypeResult + stairType;
+            return "Family: " + family + "\nModel: " + model + "\nStair type is: " + stairType;
         }
 
         /// <summary>
@@ -280,20 +277,14 @@ namespace Dalnolor
         /// </summary>
         private GameObject[] LoadStairGameObjects()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/Prefabs";
 
-            path = "Stairs/" + family + "/" + model + "/Prefabs";
-
-            GameObject[] stairsInstances = Resources.LoadAll<GameObject>(path);
-
-            return stairsInstances;
+            return Resources.LoadAll<GameObject>(path);
         }
 
         private Sprite[] LoadSprites()
         {
-            string path = string.Empty;
-
-            path = "Stairs/" + family + "/" + model + "/Images";
+            string path = "Stairs/" + family + "/" + model + "/Images";
 
             Sprite[] images = Resources.LoadAll<Sprite>(path);
 
@@ -308,68 +299,44 @@ namespace Dalnolor
 
         private GameObject[] LoadGameStepsPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairSteps";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairSteps";
-
-            GameObject[] gameStepsPrefab = Resources.LoadAll<GameObject>(path);
-
-            return gameStepsPrefab;
+            return Resources.LoadAll<GameObject>(path);
 		}
 
         private GameObject[] LoadGameContraStepsPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairContraSteps";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairContraSteps";
-
-            GameObject[] gameContraStepsPrefab = Resources.LoadAll<GameObject>(path);
-
-            return gameContraStepsPrefab;
+            return Resources.LoadAll<GameObject>(path);
 		}
 
         private GameObject[] LoadGameRailingsPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairRailing";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairRailing";
-
-            GameObject[] GameRailingPrefab = Resources.LoadAll<GameObject>(path);
-
-            return GameRailingPrefab;
+            return Resources.LoadAll<GameObject>(path);
 		}
 
         private GameObject[] LoadGameGuardPalierPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabGuardPalier";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabGuardPalier";
-
-            GameObject[] gameGuardPalierPrefab = Resources.LoadAll<GameObject>(path);
-
-            return gameGuardPalierPrefab;
+            return Resources.LoadAll<GameObject>(path);
         }
 
         private GameObject[] LoadGamePlatformPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairPlatform";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairPlatform";
-
-            GameObject[] gamePlatformPrefab = Resources.LoadAll<GameObject>(path);
-
-            return gamePlatformPrefab;
+            return Resources.LoadAll<GameObject>(path);
         }
 
         private GameObject[] LoadGameSupportPrefab()
         {
-            string path = string.Empty;
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairSupport";
 
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairSupport";
-
-            GameObject[] GameSupportPrefab = Resources.LoadAll<GameObject>(path);
-
-            return GameSupportPrefab;
+            return Resources.LoadAll<GameObject>(path);
 		}
 
         /// <summary>
@@ -377,9 +344,7 @@ namespace Dalnolor
         /// </summary>
         private GameObject[] LoadGameSocluPrefab()
         {
-            string path = string.Empty;
-
-            path = "Stairs/" + family + "/" + model + "/PrefabsStairSocle";
+            string path = "Stairs/" + family + "/" + model + "/PrefabsStairSocle";
 
             GameObject[] GameSocluPrefab = Resources.LoadAll<GameObject>(path);
 

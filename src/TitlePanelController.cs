@@ -38,7 +38,6 @@ namespace Dalnolor
 			// Makes the 2D collider match the panel's current rect, so the touch area follows any
 			// layout change.
 			Vector2 newColliderSize = new Vector2(this.gameObject.GetComponent<RectTransform>().rect.width,this.gameObject.GetComponent<RectTransform>().rect.height);
-			Vector2 size = newColliderSize;
 			this.gameObject.GetComponent<BoxCollider2D>().size = newColliderSize;
 		}
         

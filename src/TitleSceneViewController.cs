@@ -100,7 +100,6 @@ namespace Dalnolor
             panel = GetComponent<RectTransform>();
             scrollRect = GetComponentInParent<ScrollRect>();
 
-            RectTransform rect = this.gameObject.GetComponent<RectTransform>();
             // Each title is made one screen wide, so exactly one title fills the strip at each
             // index.
             LayoutElement[] texts = this.gameObject.GetComponentsInChildren<LayoutElement>();

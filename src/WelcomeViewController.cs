@@ -30,7 +30,6 @@ namespace Dalnolor
             foreach (Button newLanguageButton in languageButtons)
             {
                 //Event click text
-                Button curentButtonA = newLanguageButton;
                 // Clearing first keeps a second Start or re-enable from stacking duplicate
                 // handlers on the same button.
                 newLanguageButton.onClick.RemoveAllListeners();
@@ -38,7 +37,7 @@ namespace Dalnolor
                 {
                     // Highlight runs before the view refresh because it sets the current language
                     // that the refresh then loads.
-                    ChangeBackgroundClickLanguageButtons(curentButtonA);
+                    ChangeBackgroundClickLanguageButtons(newLanguageButton);
                     ChangeLanguageWelcomeView();
                 });
             }
@@ -115,7 +114,6 @@ namespace Dalnolor
         /// </summary>
         public void ChangeCurrentLanguage(Button languageButton)
         {
-            var languageManager = LanguageManager.Instance;
             // The language is picked by the GameObject name, so renaming a button in the scene
             // silently stops it from changing the language.
             switch (languageButton.name)

@@ -14,7 +14,7 @@ namespace Dalnolor
         /// -1 means neither simple nor turnanta has been chosen yet, and Reset returns it to that
         /// state.
         /// </summary>
-        private int simpleOrTurnataIdSelected = -1;
+        private int simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
 
         public GameObject TypeStair;
         public GameObject ClassicStairs;
@@ -96,14 +96,14 @@ namespace Dalnolor
             simpleOrTurnataIdSelected = indexOfClick;
             // The chosen model is shown at full scale and the other one shrunk to 0.8; only 0 and
             // 1 do anything, but the id is stored in any case.
-            if (indexOfClick == 0)
+            if (indexOfClick == (int)Enums.StairType.SIMPLE)
             {
                 turnanta.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                 simple.transform.localScale = new Vector3(1f, 1f, 1f);
                 CheckModelStairsSelected(indexOfClick);
 
             }
-            else if (indexOfClick == 1)
+            else if (indexOfClick == (int)Enums.StairType.TURNANTA)
             {
                 CheckModelStairsSelected(indexOfClick);
                 turnanta.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -163,7 +163,7 @@ namespace Dalnolor
         {
             // Calling this before ShowClassicView has ever run restores the positions to
             // Vector3.zero.
-            simpleOrTurnataIdSelected = -1;
+            simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
             simple.transform.position = transformSimpleMC;
             turnanta.transform.position = transformTurnantaMC;
             //Reset scale
@@ -180,12 +180,12 @@ namespace Dalnolor
         public void CheckModelStairsSelected(int idReceived)
         {
             // Only one model's fields are editable at a time: enabling one disables the other.
-            if(idReceived == 1)
+            if(idReceived == (int)Enums.StairType.TURNANTA)
             {
                 ClasicTurnanta_Controller.Instance.ActivateInputField();
                 ClasicSimple_Controller.Instance.DezactivateInputField();
             }
-           else if (idReceived == 0)
+           else if (idReceived == (int)Enums.StairType.SIMPLE)
             {
                 ClasicSimple_Controller.Instance.ActivateInputField();
                 ClasicTurnanta_Controller.Instance.DezactivateInputField();

@@ -193,37 +193,36 @@ namespace Dalnolor
             PriceViewController.gameObject.SetActive(false);
             ERViewController.gameObject.SetActive(false);
 
-            // The enum values of viewNames must match these case numbers. Any index outside 0 to 8
-            // leaves every view hidden.
-            switch (index)
+            // Any index outside the ViewsNames values leaves every view hidden.
+            switch ((Enums.ViewsNames)index)
             {
-                case 0:
+                case Enums.ViewsNames.WelcomeView:
                     // Uses the field rather than the property, so it relies on the call above
                     // having filled welcomeView. Keep that line, or switch to the property.
                     welcomeView.OpenWelcomeScene();
                     break;
-                case 1:
+                case Enums.ViewsNames.InsideOutsideView:
                     InsideOutSideController.gameObject.SetActive(true);
                     break;
-                case 2:
+                case Enums.ViewsNames.FamilyModelsView:
                     FamilyModelViewController.gameObject.SetActive(true);
                     break;
-                case 3:
+                case Enums.ViewsNames.SpecificationsExteriorStairs:
                     SpecificationExteriorStair.gameObject.SetActive(true);
                     break;
-                case 4:
+                case Enums.ViewsNames.SpecificationView:
                     SpecsViewController.gameObject.SetActive(true);
                     break;
-                case 5:
+                case Enums.ViewsNames.StairsModelView:
                     StairsModelsViewController.gameObject.SetActive(true);
                     break;
-                case 6:
+                case Enums.ViewsNames.StairsDetailsView:
                     StairsDetailsViewController.gameObject.SetActive(true);
                     break;
-                case 7:
+                case Enums.ViewsNames.PriceView:
                     PriceViewController.gameObject.SetActive(true);
                     break;
-                case 8:
+                case Enums.ViewsNames.ErView:
                     ERViewController.gameObject.SetActive(true);
                     break;
             }

@@ -55,8 +55,8 @@ namespace Dalnolor
 
             // Panel 1 is inside and panel 0 is outside, so ImagePanelInsideOutside needs at least
             // two sprites in that order.
-            insideText = textInsideOutSide[1];
-            outsideText = textInsideOutSide[0];
+            insideText = textInsideOutSide[(int)Enums.InsideOutside.Inside];
+            outsideText = textInsideOutSide[(int)Enums.InsideOutside.Outside];
             // Texts are set after the tiles exist, because insideText and outsideText point at the
             // new tile labels.
             ChangeLanguageInsideOutView();

@@ -17,7 +17,7 @@ public class ModernController : MonoBehaviour
    /// -1 means no choice; 0 is simple, 1 is turning and 2 is U-shape, the same ids
    /// CheckModelStairsSelected uses.
    /// </summary>
-   private int simpleOrTurnataIdSelected=-1;
+   private int simpleOrTurnataIdSelected=(int)Enums.StairType.NONE;
 
     static ModernController modernClasicController;
 
@@ -44,7 +44,7 @@ public class ModernController : MonoBehaviour
     {
         simpleOrTurnataIdSelected = indexOfClick;
  
-        if (indexOfClick==0)
+        if (indexOfClick == (int)Enums.StairType.SIMPLE)
         {
             simple.transform.localScale = new Vector3(1f, 1f, 1f);
             turnanta.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -53,7 +53,7 @@ public class ModernController : MonoBehaviour
             CheckModelStairsSelected(indexOfClick);
         }
 
-        else if (indexOfClick == 1)
+        else if (indexOfClick == (int)Enums.StairType.TURNANTA)
         {
             CheckModelStairsSelected(indexOfClick);
             simple.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -61,7 +61,7 @@ public class ModernController : MonoBehaviour
             uShape.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
         }
 
-        else if (indexOfClick == 2)
+        else if (indexOfClick == (int)Enums.StairType.U_SHAPE)
         {
             CheckModelStairsSelected(indexOfClick);
             simple.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -89,7 +89,7 @@ public class ModernController : MonoBehaviour
     /// </summary>
     public void ResetPositionModerClasicSimpleAndTurnanta()
     {
-        simpleOrTurnataIdSelected = -1;
+        simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
         turnanta.transform.localScale = new Vector3(1f, 1f, 1f);
         simple.transform.localScale = new Vector3(1f, 1f, 1f);
         uShape.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -102,19 +102,19 @@ public class ModernController : MonoBehaviour
     /// </summary>
     public void CheckModelStairsSelected(int idReceived)
     {
-        if (idReceived == 1)
+        if (idReceived == (int)Enums.StairType.TURNANTA)
         {
             ModernTurnanta_Controller.Instance.ActivateInputField();
             ModernSimple_Controller.Instance.DezactivateInputField();
             ModernUShape_Controller.Instance.DezactivateInputField();
         }
-       else if (idReceived == 0)
+       else if (idReceived == (int)Enums.StairType.SIMPLE)
         {
             ModernSimple_Controller.Instance.ActivateInputField();
             ModernTurnanta_Controller.Instance.DezactivateInputField();
             ModernUShape_Controller.Instance.DezactivateInputField();
         }
-        else if (idReceived == 2)
+        else if (idReceived == (int)Enums.StairType.U_SHAPE)
         {
             ModernSimple_Controller.Instance.DezactivateInputField();
             ModernTurnanta_Controller.Instance.DezactivateInputField();

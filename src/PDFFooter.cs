@@ -46,8 +46,8 @@ namespace Dalnolor
             cellPrice.Border = 0;
             cellStairNameHeader.Border = 0;
 
-            cellPrice.HorizontalAlignment = 1;
-            cellStairNameHeader.HorizontalAlignment = 1;
+            cellPrice.HorizontalAlignment = Element.ALIGN_CENTER;
+            cellStairNameHeader.HorizontalAlignment = Element.ALIGN_CENTER;
 
             cellStairNameHeader.PaddingTop = 12f;
             cellPrice.PaddingTop = 10f;
@@ -123,7 +123,7 @@ namespace Dalnolor
             linkWww.SetAnchor("http://stair-configurator.example/");
 
             PdfPCell cellphraseWww = new PdfPCell(new iTextSharp.text.Phrase(linkWww));
-            cellphraseWww.HorizontalAlignment = 1;
+            cellphraseWww.HorizontalAlignment = Element.ALIGN_CENTER;
             cellphraseWww.VerticalAlignment = 1;
             cellphraseWww.BackgroundColor = new iTextSharp.text.BaseColor(10, 29, 56);
             cellphraseWww.Border = 0;

@@ -68,7 +68,7 @@ namespace Dalnolor
             // current sprite.
             if (GUIManagerViewController.InsideOutSideController.InsideOutsideSelectedIndex == Enums.InsideOutside.Outside)
             {
-                this.GetComponent<Image>().sprite = backgroundImages[5];
+                this.GetComponent<Image>().sprite = backgroundImages[(int)Enums.FamilyType.OUTSIDE];
 
             }
             else if (GUIManagerViewController.InsideOutSideController.InsideOutsideSelectedIndex == Enums.InsideOutside.Inside)

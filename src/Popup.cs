@@ -29,7 +29,7 @@ public class Popup : MonoBehaviour
         else if (GUIManagerViewController.InsideOutSideController.InsideOutsideSelectedIndex == Enums.InsideOutside.Outside)
         {
             //Yellow pop out waning
-            image.sprite = backGroundImage[5];
+            image.sprite = backGroundImage[(int)Enums.FamilyType.OUTSIDE];
         }
     }
 

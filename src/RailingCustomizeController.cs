@@ -220,7 +220,7 @@ namespace Dalnolor
         /// </summary>
         private void InstantiatePopup()
         {
-            if (GUIManagerViewController.SpecsViewController.StairIndexSelected == 0 && FreeLookCam.Instance.DelayForNextInstantiate > delayForNextInstantiate)
+            if (GUIManagerViewController.SpecsViewController.StairIndexSelected == Enums.StairType.SIMPLE && FreeLookCam.Instance.DelayForNextInstantiate > delayForNextInstantiate)
             {
                 popupInstance = Instantiate(popInRailing, parentForPopIn.transform);
 

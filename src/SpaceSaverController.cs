@@ -27,7 +27,7 @@ namespace Dalnolor {
         /// <summary>
         /// -1 means nothing is selected; 0 is the simple stair and 1 the turning stair.
         /// </summary>
-        private int simpleOrTurnataIdSelected = -1;
+        private int simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
 
         public int SimpleOrTurnataIdSelectedSpaceSaver {
             get { return simpleOrTurnataIdSelected; }
@@ -40,14 +40,14 @@ namespace Dalnolor {
         public void OnClickEventsStairsModelSP(int indexOfClick) {
             simpleOrTurnataIdSelected = indexOfClick;
 
-            if (indexOfClick == 0) {
+            if (indexOfClick == (int)Enums.StairType.SIMPLE) {
                 spaceSaverTurnanta.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                 spaceSaverSimpla.transform.localScale = new Vector3(1, 1, 1);
 
                 CheckModelSpaceSaverStairsSelected(indexOfClick);
             }
 
-            if (indexOfClick == 1) {
+            if (indexOfClick == (int)Enums.StairType.TURNANTA) {
                 CheckModelSpaceSaverStairsSelected(indexOfClick);
                 spaceSaverTurnanta.transform.localScale = new Vector3(1, 1, 1);
                 spaceSaverSimpla.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -70,7 +70,7 @@ namespace Dalnolor {
         }
 
         public void ResetPositionSpaceSaverSimpleAndTurnanta() {
-            simpleOrTurnataIdSelected = -1;
+            simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
             spaceSaverSimpla.transform.position = transformSimpleSP;
             spaceSaverTurnanta.transform.position = transformTurnantaSP;
 
@@ -83,10 +83,10 @@ namespace Dalnolor {
         }
 
         private void CheckModelSpaceSaverStairsSelected(int idReceived) {
-            if (idReceived == 1) {
+            if (idReceived == (int)Enums.StairType.TURNANTA) {
                 SpaceSaverTurnanta_Controller.InstanceSpaceSaverController.ActivateInputField();
                 SpaceSaverSimple_Controller.InstanceSpaceSaverSimple.DezactivateInputField();
-            } else if (idReceived == 0) {
+            } else if (idReceived == (int)Enums.StairType.SIMPLE) {
                 SpaceSaverSimple_Controller.InstanceSpaceSaverSimple.ActivateInputField();
                 SpaceSaverTurnanta_Controller.InstanceSpaceSaverController.DezactivateInputField();
             }

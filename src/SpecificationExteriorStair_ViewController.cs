@@ -79,7 +79,7 @@ namespace Dalnolor
 
 
             indexOfSelectedTypeOfStairs = indexOfClick;
-            if (indexOfClick == 0)
+            if (indexOfClick == (int)Enums.ExteriorStairs.simple)
             {
                 simple.transform.localScale = new Vector3(1f, 1f, 1f);
                 turnanta.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -90,7 +90,7 @@ namespace Dalnolor
                 SpiralStairSpecificationExterior.InstanceSpiralStairSpecificationExterior.DezactivateInputField();
 
             }
-            else if (indexOfClick == 1)
+            else if (indexOfClick == (int)Enums.ExteriorStairs.turnanta)
             {
                 simple.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                 turnanta.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -99,7 +99,7 @@ namespace Dalnolor
                 TurnantaStairSpecificationExterior.InstanceTurnantaStairSpecificationExterior.ActivateInputField();
                 SpiralStairSpecificationExterior.InstanceSpiralStairSpecificationExterior.DezactivateInputField();
             }
-            else if (indexOfClick == 2)
+            else if (indexOfClick == (int)Enums.ExteriorStairs.spiral)
             {
                 simple.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                 turnanta.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);

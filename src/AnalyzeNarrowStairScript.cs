@@ -30,7 +30,7 @@ namespace Dalnolor
             GameObject railingGameObject = null;
             GameObject contraStepGameObject = null;
             GameObject guardPalierGameObject = null;
-            GameObject guardGameObject = null;
+            GameObject supportGameObject = null;
 
             // Each array may be empty, and then its default prefab stays null and is handed on as
             // null.
@@ -59,14 +59,14 @@ namespace Dalnolor
 
             if (supports.Length > 0)
             {
-                guardGameObject = supports[0];
+                supportGameObject = supports[0];
             }
 
             // The assignment inside the condition stores the flag, so HasDefaultComponents matches
             // whether defaultComponents was built.
             if (hasDefaultComponents = !string.IsNullOrEmpty(jsonNode["default"].ToString()))
             {
-                defaultComponents = new DefaultComponents(jsonNode["default"].ToString(), stairPrefab, stepGameObject, contraStepGameObject, railingGameObject, guardPalierGameObject, platformGameObject, guardGameObject, spritesStair, soclu);
+                defaultComponents = new DefaultComponents(jsonNode["default"].ToString(), stairPrefab, stepGameObject, contraStepGameObject, railingGameObject, guardPalierGameObject, platformGameObject, supportGameObject, spritesStair, soclu);
             }
 
             // HasOptionsComponents is stored the same way, and optionsComponents stays null when
@@ -423,7 +423,7 @@ namespace Dalnolor
         /// The prefab is stored only together with store info, so ContraStepsPrefab is null
         /// whenever IsDefaultSContratepsOn is false.
         /// </summary>
-        public StairContraStep(string stringJson, GameObject stepsPrefab) : this()
+        public StairContraStep(string stringJson, GameObject contraStepsPrefab) : this()
         {
             if (!string.IsNullOrEmpty(stringJson))
             {
@@ -432,7 +432,7 @@ namespace Dalnolor
                 if (!string.IsNullOrEmpty(jsonNode["searchStoreInfo"].ToString()))
                 {
                     this.searchStoreInfo = new SearchStoreInfo(jsonNode["searchStoreInfo"].ToString());
-                    this.contraStepsPrefab = stepsPrefab;
+                    this.contraStepsPrefab = contraStepsPrefab;
                     this.isDefaultContraStepsOn = true;
                 }
             }

@@ -347,9 +347,9 @@ namespace Dalnolor
             }
 
             bool hasLeft = (type.HasDefaultTypeTurnanta && type.StairTypeTurnanta.StairTypeTurnantaLeft != null) ||
-                           (type.HasDefaultTypeUShape && type.StairTypeUShape.StairTypeTurnantaLeft != null);
+                           (type.HasDefaultTypeUShape && type.StairTypeUShape.StairTypeUShapeLeft != null);
             bool hasRight = (type.HasDefaultTypeTurnanta && type.StairTypeTurnanta.StairTypeTurnantaRight != null) ||
-                            (type.HasDefaultTypeUShape && type.StairTypeUShape.StairTypeTurnantaRight != null);
+                            (type.HasDefaultTypeUShape && type.StairTypeUShape.StairTypeUShapeRight != null);
 
             if (stair.TurnType == Enums.StairTurned.LEFT)
             {

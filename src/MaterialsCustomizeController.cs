@@ -152,11 +152,11 @@ namespace Dalnolor
 					{
 						if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
 						{
-							nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeUShape.StairTypeTurnantaLeft.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
+							nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeUShape.StairTypeUShapeLeft.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
 						}
 						else
 						{
-							nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeUShape.StairTypeTurnantaRight.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
+							nameOfCustomize.text = stairMaterialList[currentIndex].DefaultComponents.StairType.StairTypeUShape.StairTypeUShapeRight.SearchStoreInfo.StairLanguages.ReturnComponentDescription(currentLanguage).Replace("\"", string.Empty);
 						}
 					}
 					else

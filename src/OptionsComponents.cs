@@ -260,7 +260,7 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// No code shown sets this flag, so it reads false after construction regardless of the
+        /// Nothing sets this flag, so it reads false after construction regardless of the
         /// supports found.
         /// </summary>
         public bool HasSupports
@@ -296,7 +296,7 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// No code shown assigns this list, so it is null after construction.
+        /// Nothing assigns this list, so it is null after construction.
         /// </summary>
         public List<Sprite> Image
         {
@@ -430,7 +430,7 @@ namespace Dalnolor
         }
 
         /// <summary>
-        /// The setter discards the value and nothing shown assigns the field, so this reads null
+        /// The setter discards the value and nothing assigns the field, so this reads null
         /// after construction.
         /// </summary>
         public GameObject StairPrefab

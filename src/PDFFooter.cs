@@ -34,7 +34,7 @@ namespace Dalnolor
 
 
             PdfPCell cellStairNameHeader = new PdfPCell(new Phrase(GUIManagerViewController.PriceViewController.titlePdfDocumentStairName, seletcion));
-            PdfPCell cellPrice = new PdfPCell(new Phrase(GUIManagerViewController.PriceViewController.FinalStairName().Model.ToString(), stairNameHeader));
+            PdfPCell cellStairName = new PdfPCell(new Phrase(GUIManagerViewController.PriceViewController.FinalStairName().Model.ToString(), stairNameHeader));
 
             // The header is a two-column table spanning the full page width, and each nested table
             // takes half. WriteSelectedRows needs TotalWidth set before it is called.
@@ -43,14 +43,14 @@ namespace Dalnolor
             table.TotalWidth = writer.PageSize.Width / 2;
 
             //Color BORDERS
-            cellPrice.Border = 0;
+            cellStairName.Border = 0;
             cellStairNameHeader.Border = 0;
 
-            cellPrice.HorizontalAlignment = Element.ALIGN_CENTER;
+            cellStairName.HorizontalAlignment = Element.ALIGN_CENTER;
             cellStairNameHeader.HorizontalAlignment = Element.ALIGN_CENTER;
 
             cellStairNameHeader.PaddingTop = 12f;
-            cellPrice.PaddingTop = 10f;
+            cellStairName.PaddingTop = 10f;
             // These fixed heights apply only to cells added through DefaultCell, meaning the
             // nested tables. The explicit cells keep their own heights and padding.
             tableHeaderTop.DefaultCell.FixedHeight = 50f;
@@ -63,9 +63,9 @@ namespace Dalnolor
 
             tableHeaderTop.DefaultCell.BackgroundColor = new iTextSharp.text.BaseColor(250, 168, 92); // orange
             cellStairNameHeader.BackgroundColor = new iTextSharp.text.BaseColor(250, 168, 92); // orange
-            cellPrice.BackgroundColor = new iTextSharp.text.BaseColor(250, 168, 92); // orange
+            cellStairName.BackgroundColor = new iTextSharp.text.BaseColor(250, 168, 92); // orange
             table.AddCell(cellStairNameHeader);
-            tableSecondCell.AddCell(cellPrice);
+            tableSecondCell.AddCell(cellStairName);
 
             tableHeaderTop.AddCell(table);
             tableHeaderTop.AddCell(tableSecondCell);
@@ -104,8 +104,8 @@ namespace Dalnolor
 
             // The logo is loaded and re-encoded to JPG on every page. If the resource is missing,
             // the cast yields null and EncodeToJPG throws.
-            Texture2D btnManual = (Texture2D)Resources.Load("StairImagesForPdf/bottom_logo_dalnolor", typeof(Texture2D));
-            byte[] imageData = btnManual.EncodeToJPG();
+            Texture2D logoTexture = (Texture2D)Resources.Load("StairImagesForPdf/bottom_logo_dalnolor", typeof(Texture2D));
+            byte[] imageData = logoTexture.EncodeToJPG();
             iTextSharp.text.Image imgLogo = iTextSharp.text.Image.GetInstance(imageData);
 
 

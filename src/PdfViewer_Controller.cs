@@ -24,7 +24,7 @@ namespace Dalnolor
 
         public GameObject totalPDF;
 
-        private static PdfViewer_Controller priceViewer;
+        private static PdfViewer_Controller pdfViewerController;
 
         public GameObject refPdfPanels;
 
@@ -47,12 +47,12 @@ namespace Dalnolor
         {
             get
             {
-                if (priceViewer == null)
+                if (pdfViewerController == null)
                 {
-                    priceViewer = GameObject.FindObjectOfType<PdfViewer_Controller>();
+                    pdfViewerController = GameObject.FindObjectOfType<PdfViewer_Controller>();
                 }
 
-                return priceViewer;
+                return pdfViewerController;
             }
         }
 

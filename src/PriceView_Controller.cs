@@ -199,95 +199,95 @@ namespace Dalnolor
             // HidePriceView clears both lists again when leaving.
             customizePriceList = new List<float>();
 
-            Stair finalStairName = FilterHandler.Instance.finalStair;
+            Stair finalStair = FilterHandler.Instance.finalStair;
 
             detailCustomizePanel.SetActive(true);
             messageCustomizePanel.SetActive(false);
 
             // The order of these checks sets the order of the rows on screen. UpdateTotalPrice and
             // the PDF loops follow that order.
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimple)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimple)
             {
                 componentFinalStair = Enums.ComponentsStair.stairSimple;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimple.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimple.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimpleSecoundComponent)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimpleSecoundComponent)
             {
-                Debug.Log(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimpleSecoundComponent.SearchStoreInfo.ArticoleCode);
+                Debug.Log(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimpleSecoundComponent.SearchStoreInfo.ArticoleCode);
                 componentFinalStair = Enums.ComponentsStair.stairSimpleSecoundComponent;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimpleSecoundComponent.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeSimpleSecoundComponent.SearchStoreInfo);
             }
             // For a turning stair, StairTurn chooses the left or right article. If the turn is
             // neither LEFT nor RIGHT, no row is added.
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta)
             {
                 if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
                 {
                     componentFinalStair = Enums.ComponentsStair.stairLeft;
-                    CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeTurnanta.StairTypeTurnantaLeft.SearchStoreInfo);
+                    CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeTurnanta.StairTypeTurnantaLeft.SearchStoreInfo);
                 }
                 if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT)
                 {
                     componentFinalStair = Enums.ComponentsStair.stairRight;
-                    CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeTurnanta.StairTypeTurnantaRight.SearchStoreInfo);
+                    CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeTurnanta.StairTypeTurnantaRight.SearchStoreInfo);
                 }
             }
             // The U-shape reuses the stairLeft and stairRight row names. The PDF matching
             // therefore treats these rows under the same keys as the turning stair.
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape)
             {
                 Debug.Log("Reading U Shape stair type");
                 if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT)
                 {
                     componentFinalStair = Enums.ComponentsStair.stairLeft;
-                    CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeUShape.StairTypeTurnantaLeft.SearchStoreInfo);
+                    CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeUShape.StairTypeUShapeLeft.SearchStoreInfo);
                 }
                 if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT)
                 {
                     componentFinalStair = Enums.ComponentsStair.stairRight;
-                    CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairType.StairTypeUShape.StairTypeTurnantaRight.SearchStoreInfo);
+                    CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairType.StairTypeUShape.StairTypeUShapeRight.SearchStoreInfo);
                 }
             }
 
-            if (finalStairName.IsFinalStairWithSocle)
+            if (finalStair.IsFinalStairWithSocle)
             {
                 componentFinalStair = Enums.ComponentsStair.soclu;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairSocle.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairSocle.SearchStoreInfo);
             }
-            if (finalStairName.IsFinalStairWithExtraStep)
+            if (finalStair.IsFinalStairWithExtraStep)
             {
                 componentFinalStair = Enums.ComponentsStair.extraStep;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.ExtraStep.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.ExtraStep.SearchStoreInfo);
             }
-            if (finalStairName.IsFinalStairWithExtraExtraStep)
+            if (finalStair.IsFinalStairWithExtraExtraStep)
             {
                 componentFinalStair = Enums.ComponentsStair.extraExtraStep;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.ExtraExtraStep.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.ExtraExtraStep.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasSteps)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasSteps)
             {
                 componentFinalStair = Enums.ComponentsStair.steps;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairStep.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairStep.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasStepPalier)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasStepPalier)
             {
                 componentFinalStair = Enums.ComponentsStair.stepsPalier;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairStepPalier.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairStepPalier.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasContraSteps)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasContraSteps)
             {
                 componentFinalStair = Enums.ComponentsStair.contraSteps;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairContraStep.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairContraStep.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasContraStepsPalier)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasContraStepsPalier)
             {
                 componentFinalStair = Enums.ComponentsStair.contraStepsPalier;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairContraStepPalier.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairContraStepPalier.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasRailing)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasRailing)
             {
                 componentFinalStair = Enums.ComponentsStair.railings;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo);
 
 
                 // For these railing article codes, a second railing row is added from
@@ -295,86 +295,86 @@ namespace Dalnolor
                 // second row only appears when the list has at least two entries. Both rows are
                 // named "railings", and the second one is written under "railingsSuplimentar" in
                 // the PDF data.
-                if (finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60160238 ||
-                   finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60150233 ||
-                   finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60150234 ||
-                   finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60170228 ||
-                   finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60170229 ||
-                   finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 62232920)
+                if (finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60160238 ||
+                   finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60150233 ||
+                   finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60150234 ||
+                   finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60170228 ||
+                   finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 60170229 ||
+                   finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ArticoleCode == 62232920)
                 {
-                    if(finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore.Count > 1)
+                    if(finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore.Count > 1)
                     {
                         if (GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT){
 
                             componentFinalStair = Enums.ComponentsStair.railings;
-                            CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore[1]);
+                            CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore[1]);
                         }
                         else 
                         {
                             componentFinalStair = Enums.ComponentsStair.railings;
-                            CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore[0]);
+                            CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairRailing.SearchStoreInfo.ListSearchStore[0]);
                         }
                     }
                 }
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuarPalier)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuarPalier)
             {
                 componentFinalStair = Enums.ComponentsStair.guardPalier;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuardPalier.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuardPalier.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasLights)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasLights)
             {
                 componentFinalStair = Enums.ComponentsStair.lights;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairLight.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairLight.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuard)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuard)
             {
                 componentFinalStair = Enums.ComponentsStair.guard;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuard.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuard.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuard100)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuard100)
             {
                 componentFinalStair = Enums.ComponentsStair.guard100;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuard100.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuard100.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuard120)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuard120)
             {
                 componentFinalStair = Enums.ComponentsStair.guard120;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuard120.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuard120.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuard200)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuard200)
             {
                 componentFinalStair = Enums.ComponentsStair.guard200;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuard200.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuard200.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasGuard320)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasGuard320)
             {
                 componentFinalStair = Enums.ComponentsStair.guard320;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairGuard320.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairGuard320.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasSmartPhoneModule)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasSmartPhoneModule)
             {
                 componentFinalStair = Enums.ComponentsStair.modulesmartphone;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairModuleSmartPhone.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairModuleSmartPhone.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasReceptor)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasReceptor)
             {
                 componentFinalStair = Enums.ComponentsStair.receptors;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairReceptor.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairReceptor.SearchStoreInfo);
             }
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.HasPalier)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.HasPalier)
             {
                 componentFinalStair = Enums.ComponentsStair.palier;
-                CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairPalier.SearchStoreInfo);
+                CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairPalier.SearchStoreInfo);
             }
             // The support row needs both flags. GetHashtableComponents uses the same pair of flags
             // for the "support" key.
-            if (finalStairName.SelectedStairMaterials.DefaultComponents.StairSupport.IsDefaultSupport)
+            if (finalStair.SelectedStairMaterials.DefaultComponents.StairSupport.IsDefaultSupport)
             {
-                if (finalStairName.SelectedStairMaterials.DefaultComponents.HasSupport)
+                if (finalStair.SelectedStairMaterials.DefaultComponents.HasSupport)
                 {
                     componentFinalStair = Enums.ComponentsStair.support;
-                    CreatePrefabForPriceContaint(finalStairName.SelectedStairMaterials.DefaultComponents.StairSupport.SearchStoreInfo);
+                    CreatePrefabForPriceContaint(finalStair.SelectedStairMaterials.DefaultComponents.StairSupport.SearchStoreInfo);
                 }
             }
 
@@ -483,10 +483,8 @@ namespace Dalnolor
         /// </summary>
         void SavePdfToWindowsPcPlatform()
         {
-            Enums.LanguageName currentLanguageName = LanguageManager.Instance.CurrentLanguageName;
-            Stair finalStairName = FilterHandler.Instance.finalStair;
             string stairName = FilterHandler.Instance.finalStair.Model.ToLower().Replace(" ", string.Empty);
-            string stairPdfExtension = ".png";
+            string stairImageExtension = ".png";
             // The local PDF shows the date in day/month/year form. Example: "5/3/2024".
             string date = DateTime.Now.ToString("dd/M/yyyy");
 
@@ -499,18 +497,18 @@ namespace Dalnolor
             iTextSharp.text.Font fontNormal10Arial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
             iTextSharp.text.Font fontNormal10ArialNonBackground = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL);
             iTextSharp.text.Font fontBold10ArialBlack = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD);
-            iTextSharp.text.Font fontBoldSmallArial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 6, iTextSharp.text.Font.NORMAL);
+            iTextSharp.text.Font fontNormalSmallArial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 6, iTextSharp.text.Font.NORMAL);
             iTextSharp.text.Font fontBold9Arial = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 9, iTextSharp.text.Font.BOLD);
-            iTextSharp.text.Font fontBold10ArialDate = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.BOLD, new BaseColor(147, 149, 152));
+            iTextSharp.text.Font fontBold12ArialDate = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.BOLD, new BaseColor(147, 149, 152));
             iTextSharp.text.Font fontBold10ArialBlackTitleDate = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD);
             iTextSharp.text.Document doc = new iTextSharp.text.Document();
 
-            string stairImageUrlPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string documentsFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
             // The current date and time form the file name. Spaces, slashes and colons become
             // underscores so the name is a valid path segment.
             string currentDateFileName = DateTime.Now.ToString().Replace(" ", "_").Replace("/", "_").Replace(":", "_");
-            string stairPdfUrl = stairImageUrlPath + "/" + currentDateFileName + ".pdf";
+            string stairPdfUrl = documentsFolderPath + "/" + currentDateFileName + ".pdf";
 
             // OpenOrCreate does not truncate. If a longer file already has this name, its trailing
             // bytes stay in place.
@@ -542,7 +540,7 @@ namespace Dalnolor
 
             tableDate.AddCell(new Phrase(string.Empty, fontNormal10Arial));
             tableDate.DefaultCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
-            tableDate.AddCell(new Phrase(date, fontBold10ArialDate));
+            tableDate.AddCell(new Phrase(date, fontBold12ArialDate));
 
             tableMain.AddCell(tableLogo);
             tableMain.AddCell(tableDate);
@@ -600,7 +598,7 @@ namespace Dalnolor
             jsonNode["headText"]["eanCodeText"] = codeEANText.text;
             jsonNode["headText"]["textQuantity"] = quantityText.text;
             jsonNode["headText"]["textPrice"] = totalText.text;
-            jsonNode["headText"]["image"] = stairName + stairPdfExtension;
+            jsonNode["headText"]["image"] = stairName + stairImageExtension;
             jsonNode["headText"]["footerText"] = textNotaBottomStairTablePdf;
 
             PdfPTable panelMultipleColumns = new PdfPTable(2);
@@ -707,7 +705,7 @@ namespace Dalnolor
             notePriceTablePdfPTable.DefaultCell.Border = 0;
             notePriceTablePdfPTable.WidthPercentage = 100;
             notePriceTablePdfPTable.SpacingAfter = 10f;
-            notePriceTablePdfPTable.AddCell(new Phrase(textNotaBottomStairTablePdf, fontBoldSmallArial));
+            notePriceTablePdfPTable.AddCell(new Phrase(textNotaBottomStairTablePdf, fontNormalSmallArial));
             PdfPTable simplePdfSelectionTable = new PdfPTable(1);
             simplePdfSelectionTable.DefaultCell.Border = 0;
             simplePdfSelectionTable.WidthPercentage = 50;
@@ -845,13 +843,13 @@ namespace Dalnolor
             SetSectionFooterTitle();
             JSONNode jsonNode = JSON.Parse(stairsInfoJson.text);
 
-            Stair finalStairName = FilterHandler.Instance.finalStair;
+            Stair finalStair = FilterHandler.Instance.finalStair;
             string stairName = FilterHandler.Instance.finalStair.Model.ToLower().Replace(" ", string.Empty);
-            string stairPdfExtension = ".png";
+            string stairImageExtension = ".png";
 
             // A stair with a socle uses a separate image name. Example: model "Kappa 2" gives
             // "kappa2Soclu.png".
-            if (finalStairName.IsFinalStairWithSocle)
+            if (finalStair.IsFinalStairWithSocle)
             {
                 stairName += "Soclu";
             }
@@ -866,7 +864,7 @@ namespace Dalnolor
             jsonNode["headText"]["eanCodeText"] = codeEANText.text;
             jsonNode["headText"]["textQuantity"] = quantityText.text;
             jsonNode["headText"]["textPrice"] = totalText.text;
-            jsonNode["headText"]["image"] = stairName + stairPdfExtension;
+            jsonNode["headText"]["image"] = stairName + stairImageExtension;
             jsonNode["headText"]["footerText"] = textNotaBottomStairTablePdf;
 
             Hashtable hashPrefabComponent = GetHashtableComponents();
@@ -990,32 +988,32 @@ namespace Dalnolor
         /// </summary>
         Hashtable GetHashtableComponents()
         {
-            Stair currentStairComponent = FilterHandler.Instance.finalStair;
+            Stair finalStair = FilterHandler.Instance.finalStair;
             Hashtable componentIndex = new Hashtable
             {
-                { "stairSimple", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimple},
-                { "stairSimpleSecoundComponent", currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimpleSecoundComponent},
-                { "stairLeft", (currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT },
-                { "stairRight", (currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || currentStairComponent.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT },
-                { "soclu" , currentStairComponent.IsFinalStairWithSocle},
-                { "steps" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasSteps},
-                { "extraStep" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasExtraStep},
-                { "extraExtraStep" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasExtraExtraStep},
-                { "palier" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasPalier},
-                { "stepsPalier" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasStepPalier},
-                { "contraSteps" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasContraSteps},
-                { "contraStepsPalier" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasContraStepsPalier },
-                { "railings" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasRailing},
-                { "lights" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasLights},
-                { "guard" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuard},
-                { "guardPalier" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuarPalier},
-                { "guard100" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuard100},
-                { "guard120" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuard120},
-                { "guard200" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuard200},
-                { "guard320" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasGuard320},
-                { "modulesmartphone" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasSmartPhoneModule},
-                { "receptors" , currentStairComponent.SelectedStairMaterials.DefaultComponents.HasReceptor},
-                { "support" ,currentStairComponent.SelectedStairMaterials.DefaultComponents.StairSupport.IsDefaultSupport && currentStairComponent.SelectedStairMaterials.DefaultComponents.HasSupport }
+                { "stairSimple", finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimple},
+                { "stairSimpleSecoundComponent", finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeSimpleSecoundComponent},
+                { "stairLeft", (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.LEFT },
+                { "stairRight", (finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeTurnanta || finalStair.SelectedStairMaterials.DefaultComponents.StairType.HasDefaultTypeUShape) && GUIManagerViewController.SpecsViewController.StairTurn == Enums.StairTurned.RIGHT },
+                { "soclu" , finalStair.IsFinalStairWithSocle},
+                { "steps" , finalStair.SelectedStairMaterials.DefaultComponents.HasSteps},
+                { "extraStep" , finalStair.SelectedStairMaterials.DefaultComponents.HasExtraStep},
+                { "extraExtraStep" , finalStair.SelectedStairMaterials.DefaultComponents.HasExtraExtraStep},
+                { "palier" , finalStair.SelectedStairMaterials.DefaultComponents.HasPalier},
+                { "stepsPalier" , finalStair.SelectedStairMaterials.DefaultComponents.HasStepPalier},
+                { "contraSteps" , finalStair.SelectedStairMaterials.DefaultComponents.HasContraSteps},
+                { "contraStepsPalier" , finalStair.SelectedStairMaterials.DefaultComponents.HasContraStepsPalier },
+                { "railings" , finalStair.SelectedStairMaterials.DefaultComponents.HasRailing},
+                { "lights" , finalStair.SelectedStairMaterials.DefaultComponents.HasLights},
+                { "guard" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuard},
+                { "guardPalier" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuarPalier},
+                { "guard100" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuard100},
+                { "guard120" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuard120},
+                { "guard200" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuard200},
+                { "guard320" , finalStair.SelectedStairMaterials.DefaultComponents.HasGuard320},
+                { "modulesmartphone" , finalStair.SelectedStairMaterials.DefaultComponents.HasSmartPhoneModule},
+                { "receptors" , finalStair.SelectedStairMaterials.DefaultComponents.HasReceptor},
+                { "support" ,finalStair.SelectedStairMaterials.DefaultComponents.StairSupport.IsDefaultSupport && finalStair.SelectedStairMaterials.DefaultComponents.HasSupport }
             };
 
             return componentIndex;
@@ -1104,11 +1102,11 @@ namespace Dalnolor
 
         public void ChangeLanguagePriceView()
         {
-            string mytranslatedObject;
-            List<Text> updateLanguageObject;
+            string translatedText;
+            List<Text> textsToTranslate;
             List<string> dictKey;
 
-            updateLanguageObject = new List<Text>()
+            textsToTranslate = new List<Text>()
             {
                 descriptionText,
                 codeArtText,
@@ -1139,14 +1137,13 @@ namespace Dalnolor
             LanguageManager.Instance.CurrentView = Enums.ViewsNames.PriceView;
             LanguageManager.Instance.LoadLanguage();
 
-            // dictKey and updateLanguageObject are matched by index, so both lists must keep the
+            // dictKey and textsToTranslate are matched by index, so both lists must keep the
             // same order and length. A key with no translation leaves its text unchanged.
-            var iterator = dictKey.Count;
-            for (var i = 0; i < iterator; i++)
+            for (var i = 0; i < dictKey.Count; i++)
             {
-                if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue(dictKey[i], out mytranslatedObject))
+                if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue(dictKey[i], out translatedText))
                 {
-                    updateLanguageObject[i].text = mytranslatedObject;
+                    textsToTranslate[i].text = translatedText;
                 }
             }
         }
@@ -1203,7 +1200,7 @@ namespace Dalnolor
 
         private void RedirectToDalnolorSite()
         {
-            ChangeLinkCountryCode();
+            OpenResellersLink();
         }
 
         /// <summary>
@@ -1237,7 +1234,7 @@ namespace Dalnolor
             OpenUrlLink(link);
         }
 
-        private void ChangeLinkCountryCode()
+        private void OpenResellersLink()
         {
             link = urlResellers + GetLanguageUrl();
 

@@ -21,7 +21,7 @@ namespace Dalnolor
 
         private List<StairMaterial> materialsList;
 
-		private StairMaterial defaultStairMaterials;
+		private StairMaterial selectedStairMaterials;
 
 		private bool hasDefaultMaterial; //Check if there are any default materials
 
@@ -122,7 +122,7 @@ namespace Dalnolor
                     // The first material is selected by default, when there is one.
                     if (hasDefaultMaterial)
                     {
-                        defaultStairMaterials = materialsList[0];
+                        selectedStairMaterials = materialsList[0];
                     }
                 }
                 else
@@ -226,11 +226,11 @@ namespace Dalnolor
         {
             get
             {
-                return defaultStairMaterials;
+                return selectedStairMaterials;
             }
             set
             {
-                defaultStairMaterials = value;
+                selectedStairMaterials = value;
             }
         }
 

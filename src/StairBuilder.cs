@@ -297,10 +297,10 @@ namespace Dalnolor {
         /// accept 90 through 110. Enumerable.Min throws on an empty list, so at least one value is
         /// required.
         /// </summary>
-        public bool IsLengthCorrect(double userInputLengthLeft)
+        public bool IsLengthCorrect(double userInputLength)
         {
 
-            return lengthTopListValues.Min() <= userInputLengthLeft && userInputLengthLeft <= lengthTopListValues.Max();
+            return lengthTopListValues.Min() <= userInputLength && userInputLength <= lengthTopListValues.Max();
         }
 
     }
@@ -571,8 +571,8 @@ namespace Dalnolor {
         public HeightAndLenght(string stringJsonH, string stringJsonL) : this()
         {
 
-            JSONNode jSON = JSON.Parse(stringJsonH);
-            JSONNode jSONTwo = JSON.Parse(stringJsonL);
+            JSONNode heightsJson = JSON.Parse(stringJsonH);
+            JSONNode lengthsJson = JSON.Parse(stringJsonL);
 
             // This check runs after both texts are parsed, so an empty height text still parses
             // first but then yields a null table.
@@ -587,15 +587,15 @@ namespace Dalnolor {
 
             // Heights and lengths are paired by index. Heights [2.5, 2.8] with lengths [3.1, 3.4]
             // give {2.5: 3.1, 2.8: 3.4}, so both arrays must be in the same order.
-            for (int i = 0; i < jSON.Count; i++)
+            for (int i = 0; i < heightsJson.Count; i++)
             {
                 // Empty height entries are skipped. Their length at the same index is skipped too,
                 // so the pairing by index still holds.
-                if (!string.IsNullOrEmpty((string)jSON[i]))
+                if (!string.IsNullOrEmpty((string)heightsJson[i]))
                 {
                     // A repeated height ends the whole parse. Pairs after the first duplicate are
                     // never added, and the earlier pairs are kept.
-                    if (heightAndLenghtDictionary.ContainsKey(jSON[i].AsDouble))
+                    if (heightAndLenghtDictionary.ContainsKey(heightsJson[i].AsDouble))
                     {
                         return;
                     }
@@ -603,11 +603,11 @@ namespace Dalnolor {
                     // With no length data, every height maps to 0.
                     if (string.IsNullOrEmpty(stringJsonL))
                     {
-                        heightAndLenghtDictionary.Add(jSON[i].AsDouble, 0);
+                        heightAndLenghtDictionary.Add(heightsJson[i].AsDouble, 0);
                     }
                     else
                     {
-                        heightAndLenghtDictionary.Add(jSON[i].AsDouble, jSONTwo[i].AsDouble);
+                        heightAndLenghtDictionary.Add(heightsJson[i].AsDouble, lengthsJson[i].AsDouble);
                     }
                 }
             }

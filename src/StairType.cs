@@ -193,13 +193,10 @@ namespace Dalnolor
 		}
 	}
 
-	/// <summary>
-	/// Fields and properties keep the Turnanta names but hold U-shape sides.
-	/// </summary>
 	public class StairTypeUShape
 	{
-		private StairTypeUShapeLeft stairTypeTurnantaLeft;
-		private StairTypeUShapeRight stairTypeTurnantaRight;
+		private StairTypeUShapeLeft stairTypeUShapeLeft;
+		private StairTypeUShapeRight stairTypeUShapeRight;
 
 		public StairTypeUShape (string stringJson)
 		{
@@ -207,28 +204,28 @@ namespace Dalnolor
 
 			if (!string.IsNullOrEmpty(N["left"].ToString()))
 			{
-				stairTypeTurnantaLeft = new StairTypeUShapeLeft (N["left"].ToString());
+				stairTypeUShapeLeft = new StairTypeUShapeLeft (N["left"].ToString());
 			}
 
 			if (!string.IsNullOrEmpty(N["right"].ToString()))
 			{
-				stairTypeTurnantaRight = new StairTypeUShapeRight (N["right"].ToString());
+				stairTypeUShapeRight = new StairTypeUShapeRight (N["right"].ToString());
 			}
 		}
 
-		public StairTypeUShapeLeft StairTypeTurnantaLeft
+		public StairTypeUShapeLeft StairTypeUShapeLeft
 		{
 			get
 			{ 
-				return stairTypeTurnantaLeft;
+				return stairTypeUShapeLeft;
 			}
 		}
 
-		public StairTypeUShapeRight StairTypeTurnantaRight
+		public StairTypeUShapeRight StairTypeUShapeRight
 		{
 			get
 			{ 
-				return stairTypeTurnantaRight;
+				return stairTypeUShapeRight;
 			}
 		}
 	}

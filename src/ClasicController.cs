@@ -55,15 +55,15 @@ namespace Dalnolor
         /// <value>The index of the selected model, -1 if none</value>
         public int SimpleOrTurnataIdSelected { get { return simpleOrTurnataIdSelected; } }
 
-        Vector3 transformSimpleMC;
-        Vector3 transformTurnantaMC;
+        Vector3 positionSimpleMC;
+        Vector3 positionTurnantaMC;
 
-        public void SelectTypeOfStair( int TypeStair )
+        public void SelectTypeOfStair( int typeStairId )
         {
             ResetStairRailingButtons();
             // 1 selects the version with railing and enlarges button 0; any other value means no
             // railing and enlarges button 1.
-            if (TypeStair == 1)
+            if (typeStairId == 1)
             {
                 StairTypesButtons[0].transform.localScale = new Vector3(1.25f, 1.25f, 1.25f);
                 classicWithRailing = true;
@@ -145,8 +145,8 @@ namespace Dalnolor
             ClassicStairs.SetActive(true);
             //Salvam pozitie MC
             //Save position MC
-            transformSimpleMC = simple.transform.position;
-            transformTurnantaMC = turnanta.transform.position;
+            positionSimpleMC = simple.transform.position;
+            positionTurnantaMC = turnanta.transform.position;
 
             //forced on set active
             simple.gameObject.SetActive(true);
@@ -164,8 +164,8 @@ namespace Dalnolor
             // Calling this before ShowClassicView has ever run restores the positions to
             // Vector3.zero.
             simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
-            simple.transform.position = transformSimpleMC;
-            turnanta.transform.position = transformTurnantaMC;
+            simple.transform.position = positionSimpleMC;
+            turnanta.transform.position = positionTurnantaMC;
             //Reset scale
             turnanta.transform.localScale = new Vector3(1f, 1f, 1f);
             simple.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -144,12 +144,12 @@ public class ClasicTurnanta_Controller : MonoBehaviour
 
                 // The railing flag comes from the classic controller at filter time, not from
                 // anything on this panel.
-                var isTurnantaWithStraightRail = ClasicController.InstanceClassicController.classicWithRailing;
+                var classicWithRailing = ClasicController.InstanceClassicController.classicWithRailing;
 
                 // The order of the arguments must match FilterClassic's parameters, all in the
                 // same unit as the 9999 upper bound.
                 FilterHandler.Instance.FilterClassic(
-                    isTurnantaWithStraightRail,
+                    classicWithRailing,
                     Enums.StairType.TURNANTA,
                     double.Parse(lenght.text),
                     double.Parse(width.text),

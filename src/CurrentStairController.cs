@@ -132,11 +132,11 @@ namespace Dalnolor
             {
                 // Keeps the stair's depth from the camera so the mouse maps onto the same plane.
                 var screenSpace = Camera.main.WorldToScreenPoint(currentStairPrefab.transform.position);
-                var curentScreenSpace = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z));
+                var mouseWorldPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z));
 
                 // Uses world x,y as the local position with z fixed at 0, which holds only when
                 // the parent sits at the world origin.
-                currentStairPrefab.transform.localPosition = new Vector3(curentScreenSpace.x, curentScreenSpace.y, 0);
+                currentStairPrefab.transform.localPosition = new Vector3(mouseWorldPosition.x, mouseWorldPosition.y, 0);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace Dalnolor
         /// </summary>
         private int  familyIndexSelected = -1;
 
-        SpecificationsViewController spech;
+        SpecificationsViewController specificationsViewController;
 
         public Sprite[] notifyBackgroundFamilySelected; 
         public GameObject notifyModalPanel;

@@ -36,7 +36,7 @@ namespace Dalnolor
 
         #endregion
 
-        StairGuard100 currentstairStep;
+        StairGuard100 currentStairGuard100;
         int currentIndex = 0;
         List<StairGuard100> stairGuar100List = new List<StairGuard100>();
         // The material the list was built from: its default goes back on it before a rebuild.
@@ -51,7 +51,7 @@ namespace Dalnolor
             // call.
             currentLanguage = LanguageManager.Instance.CurrentLanguageName;
             finalStair = FilterHandler.Instance.finalStair;
-            StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
+            StairMaterial selectedStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
             // Before the list is rebuilt, the previous list's default goes back on its material,
             // so an option picked last time does not carry over.
@@ -64,14 +64,14 @@ namespace Dalnolor
 
             // Slot 0 always holds the default, even when it is null. With 2 options the list has 3
             // entries, indices 0 to 2.
-            stairGuar100List.Add(defaultStairMaterial.DefaultComponents.StairGuard100);
-            stairMaterialOfList = defaultStairMaterial;
+            stairGuar100List.Add(selectedStairMaterial.DefaultComponents.StairGuard100);
+            stairMaterialOfList = selectedStairMaterial;
 
-            if (defaultStairMaterial.OptionsComponents.StairGuard100.Count > 0)
+            if (selectedStairMaterial.OptionsComponents.StairGuard100.Count > 0)
             {
-                for (int i = 0; i < defaultStairMaterial.OptionsComponents.StairGuard100.Count; i++)
+                for (int i = 0; i < selectedStairMaterial.OptionsComponents.StairGuard100.Count; i++)
                 {
-                    stairGuar100List.Add(defaultStairMaterial.OptionsComponents.StairGuard100[i]);
+                    stairGuar100List.Add(selectedStairMaterial.OptionsComponents.StairGuard100[i]);
                 }
             }
 

@@ -37,7 +37,7 @@ namespace Dalnolor
 
         #endregion
 
-        StairGuard120 currentstairStep;
+        StairGuard120 currentStairGuard120;
         int currentIndex = 0;
         List<StairGuard120> stairGuar120List = new List<StairGuard120>();
         // The material the list was built from: its default goes back on it before a rebuild.
@@ -52,7 +52,7 @@ namespace Dalnolor
             // the next show.
             currentLanguage = LanguageManager.Instance.CurrentLanguageName;
             finalStair = FilterHandler.Instance.finalStair;
-            StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
+            StairMaterial selectedStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
             // The old default goes back on its material first, so a choice from the last visit is
             // dropped when the list is rebuilt.
@@ -65,14 +65,14 @@ namespace Dalnolor
 
             // The default takes entry 0 even if null. Example: 2 options give 3 entries, indices 0
             // to 2.
-            stairGuar120List.Add(defaultStairMaterial.DefaultComponents.StairGuard120);
-            stairMaterialOfList = defaultStairMaterial;
+            stairGuar120List.Add(selectedStairMaterial.DefaultComponents.StairGuard120);
+            stairMaterialOfList = selectedStairMaterial;
 
-            if (defaultStairMaterial.OptionsComponents.StairGuard120.Count > 0)
+            if (selectedStairMaterial.OptionsComponents.StairGuard120.Count > 0)
             {
-                for (int i = 0; i < defaultStairMaterial.OptionsComponents.StairGuard120.Count; i++)
+                for (int i = 0; i < selectedStairMaterial.OptionsComponents.StairGuard120.Count; i++)
                 {
-                    stairGuar120List.Add(defaultStairMaterial.OptionsComponents.StairGuard120[i]);
+                    stairGuar120List.Add(selectedStairMaterial.OptionsComponents.StairGuard120[i]);
                 }
             }
 

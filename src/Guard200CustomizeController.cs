@@ -36,7 +36,7 @@ namespace Dalnolor
 
         #endregion
 
-        StairGuard200 currentstairStep;
+        StairGuard200 currentStairGuard200;
         int currentIndex = 0;
         List<StairGuard200> stairGuar200List = new List<StairGuard200>();
         // The material the list was built from: its default goes back on it before a rebuild.
@@ -50,7 +50,7 @@ namespace Dalnolor
             // show.
             currentLanguage = LanguageManager.Instance.CurrentLanguageName;
             finalStair = FilterHandler.Instance.finalStair;
-            StairMaterial defaultStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
+            StairMaterial selectedStairMaterial = FilterHandler.Instance.finalStair.SelectedStairMaterials;
 
             // Restores the previous default on its material before rebuilding, so last visit's
             // option does not stay selected.
@@ -63,14 +63,14 @@ namespace Dalnolor
 
             // Position 0 is always the default, null or not. 2 options make 3 entries, indices 0
             // to 2.
-            stairGuar200List.Add(defaultStairMaterial.DefaultComponents.StairGuard200);
-            stairMaterialOfList = defaultStairMaterial;
+            stairGuar200List.Add(selectedStairMaterial.DefaultComponents.StairGuard200);
+            stairMaterialOfList = selectedStairMaterial;
 
-            if (defaultStairMaterial.OptionsComponents.StairGuard200.Count > 0)
+            if (selectedStairMaterial.OptionsComponents.StairGuard200.Count > 0)
             {
-                for (int i = 0; i < defaultStairMaterial.OptionsComponents.StairGuard200.Count; i++)
+                for (int i = 0; i < selectedStairMaterial.OptionsComponents.StairGuard200.Count; i++)
                 {
-                    stairGuar200List.Add(defaultStairMaterial.OptionsComponents.StairGuard200[i]);
+                    stairGuar200List.Add(selectedStairMaterial.OptionsComponents.StairGuard200[i]);
                 }
             }
 

@@ -22,7 +22,7 @@ namespace Dalnolor
 		// The material the list was built from: its default goes back on it before a rebuild.
 		private StairMaterial stairMaterialOfList;
 
-		private StairGuard320 currentstairStep;
+		private StairGuard320 currentStairGuard320;
 
 		private int currentIndex;
 

@@ -18,7 +18,7 @@ namespace Dalnolor
 
 		private static GuardCustomizeController guardCustomizeController;
 
-		private StairGuard currentstairStep;
+		private StairGuard currentStairGuard;
 
 		private int currentIndex;
 

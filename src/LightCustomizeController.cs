@@ -159,23 +159,23 @@ namespace Dalnolor
 		/// </summary>
 		private void ChangeLight()
 		{
-			Renderer[] componentsInChildren = FilterHandler.Instance.finalStair.object3d.GetComponentsInChildren<Renderer>();
-			if (componentsInChildren == null)
+			Renderer[] stairRenderers = FilterHandler.Instance.finalStair.object3d.GetComponentsInChildren<Renderer>();
+			if (stairRenderers == null)
 			{
 				return;
 			}
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			for (int i = 0; i < stairRenderers.Length; i++)
 			{
 				if (currentIndex > 0)
 				{
 					// Renderer.material returns a per-renderer material instance, so only this
 					// stair's renderers change, not the shared asset.
-					componentsInChildren[i].material.SetColor("_EmissionColor", Color.white);
-					print(componentsInChildren[i].material.shader);
+					stairRenderers[i].material.SetColor("_EmissionColor", Color.white);
+					print(stairRenderers[i].material.shader);
 				}
 				else
 				{
-					componentsInChildren[i].material.SetColor("_EmissionColor", Color.black);
+					stairRenderers[i].material.SetColor("_EmissionColor", Color.black);
 				}
 			}
 		}

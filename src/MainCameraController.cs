@@ -254,17 +254,17 @@ namespace Dalnolor
             byte[] bytes = imageOverview.EncodeToPNG();
 
             // "{0}" is inserted literally into the name, leaving a placeholder.
-            string name = string.Format("{0}_Capture{1}_{2}.png", Application.productName, "{0}", System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"));
+            string captureName = string.Format("{0}_Capture{1}_{2}.png", Application.productName, "{0}", System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"));
 
             // The gallery save uses its own name, and the folder path built earlier is not written
             // to.
-            NativeGallery.SaveImageToGallery(imageOverview, Application.productName + " Captures", name, null);
+            NativeGallery.SaveImageToGallery(imageOverview, Application.productName + " Captures", captureName, null);
             Destroy(imageOverview);
 
             NotificationCenter.Instance.AlertUserSavedScreenShot();
 
             NotifyController notifyController = NotificationCenter.Instance.NotifyObject.GetComponent<NotifyController>();
-            notifyController.content = NotificationCenter.Instance.contentText + "\n" + name;
+            notifyController.content = NotificationCenter.Instance.contentText + "\n" + captureName;
             notifyController._buttonDismiss.GetComponentInChildren<Text>().text = NotificationCenter.Instance.dismissBtnText;
             notifyController._buttonOpen.GetComponentInChildren<Text>().text = NotificationCenter.Instance.openBtnText;
             notifyController._buttonOpen.gameObject.SetActive(true);

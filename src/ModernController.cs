@@ -19,18 +19,18 @@ public class ModernController : MonoBehaviour
    /// </summary>
    private int simpleOrTurnataIdSelected=(int)Enums.StairType.NONE;
 
-    static ModernController modernClasicController;
+    static ModernController modernController;
 
     public static ModernController InstanceModernClassicController
     {
         get
         {
-            if (modernClasicController == null)
+            if (modernController == null)
             {
-                modernClasicController = FindObjectOfType<ModernController>();
+                modernController = FindObjectOfType<ModernController>();
             }
 
-            return modernClasicController;
+            return modernController;
         }
     }
 

@@ -18,7 +18,7 @@ namespace Dalnolor
 
         static ReceptorCustomizeController receptorCustomizeController;
 
-        StairReceptor currentstairStep;
+        StairReceptor currentStairReceptor;
         int currentIndex;
         private LanguageName currentLanguage;
         private Stair finalStair;

@@ -237,9 +237,9 @@ namespace Dalnolor
                     FilterHandler.Instance.finalStair.Model == "TRADI ECO DROIT")
                 {
                     Renderer stairRenderer = FilterHandler.Instance.finalStair.object3d.gameObject.GetComponent<Renderer>();
-                    Renderer guardPalierRenderer = stairRailingRef.gameObject.GetComponent<Renderer>();
+                    Renderer railingRenderer = stairRailingRef.gameObject.GetComponent<Renderer>();
 
-                    guardPalierRenderer.material = stairRenderer.material;
+                    railingRenderer.material = stairRenderer.material;
                 }
             }
         }

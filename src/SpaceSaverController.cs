@@ -21,8 +21,8 @@ namespace Dalnolor {
 
         public GameObject spaceSaverSimpla;
         public GameObject spaceSaverTurnanta;
-        private Vector3 transformSimpleSP;
-        private Vector3 transformTurnantaSP;
+        private Vector3 positionSimpleSP;
+        private Vector3 positionTurnantaSP;
 
         /// <summary>
         /// -1 means nothing is selected; 0 is the simple stair and 1 the turning stair.
@@ -59,8 +59,8 @@ namespace Dalnolor {
         /// reset before this first runs restores the default zero vectors.
         /// </summary>
         public void ShowSpaceSaverView() {
-            transformSimpleSP = spaceSaverSimpla.transform.position;
-            transformTurnantaSP = spaceSaverTurnanta.transform.position;
+            positionSimpleSP = spaceSaverSimpla.transform.position;
+            positionTurnantaSP = spaceSaverTurnanta.transform.position;
 
             spaceSaverSimpla.gameObject.SetActive(true);
             spaceSaverTurnanta.gameObject.SetActive(true);
@@ -71,8 +71,8 @@ namespace Dalnolor {
 
         public void ResetPositionSpaceSaverSimpleAndTurnanta() {
             simpleOrTurnataIdSelected = (int)Enums.StairType.NONE;
-            spaceSaverSimpla.transform.position = transformSimpleSP;
-            spaceSaverTurnanta.transform.position = transformTurnantaSP;
+            spaceSaverSimpla.transform.position = positionSimpleSP;
+            spaceSaverTurnanta.transform.position = positionTurnantaSP;
 
             spaceSaverSimpla.transform.localScale = new Vector3(1, 1, 1);
             spaceSaverTurnanta.transform.localScale = new Vector3(1, 1, 1);

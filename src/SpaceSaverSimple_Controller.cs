@@ -50,7 +50,7 @@ namespace Dalnolor
         public void ShowSpaceSaverSimpleView()
         {
             DezactivateInputField();
-            TextChangeWelcomeScreen();
+            ChangeLanguageSpaceSaverView();
         }
 
         public void ActivateInputField()
@@ -148,7 +148,7 @@ namespace Dalnolor
 
         #region ChangeTextsLanguage
 
-        void TextChangeWelcomeScreen()
+        void ChangeLanguageSpaceSaverView()
         {
             LanguageManager.Instance.CurrentView = Enums.ViewsNames.SpecificationView;
             LanguageManager.Instance.LoadLanguage();

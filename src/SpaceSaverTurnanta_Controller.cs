@@ -56,7 +56,7 @@ namespace Dalnolor
         {
             GUIManagerViewController.SpecsViewController.ChangeTypeOfTurn(1);
             DezactivateInputField();
-            TextChangeWelcomeScreen();
+            ChangeLanguageSpaceSaverTurnView();
         }
 
         public void ActivateInputField()
@@ -191,7 +191,7 @@ namespace Dalnolor
 
         #region ChangeTextLanguage
 
-        void TextChangeWelcomeScreen()
+        void ChangeLanguageSpaceSaverTurnView()
         {
             // CurrentView must be set before LoadLanguage so the specification texts are the ones
             // loaded.

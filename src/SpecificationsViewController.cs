@@ -578,14 +578,14 @@ namespace Dalnolor
             }
         }
 
-        public void ChangeDescriptionLanguageText(string PointOfExtraction)
+        public void ChangeDescriptionLanguageText(string languageKey)
         {
             LanguageManager.Instance.CurrentView = Enums.ViewsNames.SpecificationView;
             LanguageManager.Instance.LoadLanguage();
 
             string currentValueFromDic;
 
-            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue(PointOfExtraction, out currentValueFromDic))
+            if (LanguageManager.Instance.CurrentLanguage.languageDictionary.TryGetValue(languageKey, out currentValueFromDic))
             {
                 this.descriptionText.text = currentValueFromDic;
             }

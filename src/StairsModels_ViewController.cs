@@ -259,7 +259,7 @@ namespace Dalnolor
 		/// Builds one image container per filtered stair. The family parameter is not read; the
 		/// list always comes from FilterHandler.Instance.filteredStairs.
 		/// </summary>
-		void LoadContent (Enums.FamilyType currentEnumList)
+		void LoadContent (Enums.FamilyType family)
 		{
 			
 			List<Stair> localStairList = FilterHandler.Instance.filteredStairs;
@@ -304,21 +304,21 @@ namespace Dalnolor
                 {
                     if (localStairList[i].Model != null)
                     {
-                        string tempStrings;
+                        string stairName;
 
                         if (localStairList[i].NameModel != null)
                         {
-							tempStrings = localStairList[i].NameModel;
+							stairName = localStairList[i].NameModel;
 
 
 						}else{
-							tempStrings = localStairList[i].Model;
+							stairName = localStairList[i].Model;
 						}
 
 						// Strips these fixed words from the name to shorten the title. For example
 						// "ESCALIER CHENE DROIT" becomes "  " plus what is left. The spaces around
 						// removed words are kept.
-						imageContainerScriptRef.title.text = tempStrings.Replace("TOURNANT", string.Empty).Replace("DROIT", string.Empty)
+						imageContainerScriptRef.title.text = stairName.Replace("TOURNANT", string.Empty).Replace("DROIT", string.Empty)
 											.Replace("BAS", string.Empty).Replace("QT", string.Empty).Replace("HAUT", string.Empty)
 							.Replace("MONTE", string.Empty).Replace("CM", string.Empty).Replace("HETRE", string.Empty)
 							.Replace("ESCALIER", string.Empty).Replace("+", string.Empty).Replace("CHENE", string.Empty)

@@ -50,7 +50,7 @@ namespace Dalnolor
 		private float t;
         const float speed = 1.0f;
 
-        private static TitleSceneViewController gridTitlePanel;
+        private static TitleSceneViewController titleSceneViewController;
 
         int previousIndex;
 
@@ -85,11 +85,11 @@ namespace Dalnolor
         {
             get
             {
-                if (gridTitlePanel == null)
+                if (titleSceneViewController == null)
                 {
-                    gridTitlePanel = GameObject.FindObjectOfType<TitleSceneViewController>();
+                    titleSceneViewController = GameObject.FindObjectOfType<TitleSceneViewController>();
                 }
-                return gridTitlePanel;
+                return titleSceneViewController;
             }
 
         }
@@ -102,11 +102,11 @@ namespace Dalnolor
 
             // Each title is made one screen wide, so exactly one title fills the strip at each
             // index.
-            LayoutElement[] texts = this.gameObject.GetComponentsInChildren<LayoutElement>();
-            foreach (LayoutElement titles in texts)
+            LayoutElement[] layoutElements = this.gameObject.GetComponentsInChildren<LayoutElement>();
+            foreach (LayoutElement layoutElement in layoutElements)
             {
                 print(Screen.dpi);
-                titles.minWidth = Screen.width;
+                layoutElement.minWidth = Screen.width;
             }
         }
 

@@ -27,17 +27,17 @@ namespace Dalnolor
         private void Start()
         {
             ListenerButtonWelcome();
-            foreach (Button newLanguageButton in languageButtons)
+            foreach (Button languageButton in languageButtons)
             {
                 //Event click text
                 // Clearing first keeps a second Start or re-enable from stacking duplicate
                 // handlers on the same button.
-                newLanguageButton.onClick.RemoveAllListeners();
-                newLanguageButton.onClick.AddListener(() =>
+                languageButton.onClick.RemoveAllListeners();
+                languageButton.onClick.AddListener(() =>
                 {
                     // Highlight runs before the view refresh because it sets the current language
                     // that the refresh then loads.
-                    ChangeBackgroundClickLanguageButtons(newLanguageButton);
+                    ChangeBackgroundClickLanguageButtons(languageButton);
                     ChangeLanguageWelcomeView();
                 });
             }
@@ -96,13 +96,13 @@ namespace Dalnolor
             // code leaves the default language unchanged.
             for(int i =0; i < Enum.GetValues(typeof(LanguageName)).Length; i++)
             {
-                LanguageName newLanguege = (LanguageName)Enum.GetValues(typeof(LanguageName)).GetValue(i);
-                if(countryCode == newLanguege.ToString())
+                LanguageName languageName = (LanguageName)Enum.GetValues(typeof(LanguageName)).GetValue(i);
+                if(countryCode == languageName.ToString())
                 {
-                    defaultLanguageName = newLanguege;
+                    defaultLanguageName = languageName;
                     // Relies on languageButtons being ordered like the LanguageName enum, since
                     // the enum value is used as the list index.
-                    ChangeBackgroundClickLanguageButtons(languageButtons[(int)newLanguege]);
+                    ChangeBackgroundClickLanguageButtons(languageButtons[(int)languageName]);
                     ChangeLanguageWelcomeView();
                     break;
                 }
